@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ShowWindowView : MonoBehaviour {
+    public ShowWindowView()
+    {
+
+    }
+}
