@@ -93,11 +93,11 @@ public class LoginView : BaseScript {
 			PlayerInfoModel.getInstance().setSumExp(PlayerInfoConfiginfo.LocalSumExp);
 			ConfigHelper.ServerTimeTick=manager.UserInfo.ServerTimeTick;
 			ConfigHelper.TimeTickBad=Convert.ToInt32(ConfigHelper.ServerTimeTick.Subtract(DateTime.Now).TotalSeconds);
-			PlayerInfoModel.getInstance().setIsMysteriousPresent((int)manager.UserInfo.IsSendMysterious);
-			PlayerInfoModel.getInstance().setIsNewPresent((int)manager.UserInfo.IsSendNew);
-			PlayerInfoModel.getInstance().setIsDouble3((int)manager.UserInfo.IsDouble3);
-			PlayerInfoModel.getInstance().setIsDouble4((int)manager.UserInfo.IsDouble4);
-			PlayerInfoModel.getInstance().setIsDouble5((int)manager.UserInfo.IsDouble5);
+			PlayerInfoModel.getInstance().setIsMysteriousPresent((int)manager.UserInfo.IsSendMysterious != 0);
+			PlayerInfoModel.getInstance().setIsNewPresent((int)manager.UserInfo.IsSendNew != 0);
+			PlayerInfoModel.getInstance().setIsDouble3((int)manager.UserInfo.IsDouble3 != 0);
+			PlayerInfoModel.getInstance().setIsDouble4((int)manager.UserInfo.IsDouble4 != 0);
+			PlayerInfoModel.getInstance().setIsDouble5((int)manager.UserInfo.IsDouble5 != 0);
 			PlayerInfoModel.getInstance().setUserId(manager.UserInfo.UserId+string.Empty);
 			TourGameModel.getInstance().setDownTime(0);
 			
@@ -146,11 +146,11 @@ public class LoginView : BaseScript {
 			PlayerInfoModel.getInstance().setUserId(manager.UserInfo.UserId+string.Empty);
 			ConfigHelper.ServerTimeTick=manager.UserInfo.ServerTimeTick;
 			ConfigHelper.TimeTickBad=Convert.ToInt32(ConfigHelper.ServerTimeTick.Subtract(DateTime.Now).TotalSeconds);
-			PlayerInfoModel.getInstance().setIsMysteriousPresent((int)manager.UserInfo.IsSendMysterious);
-			PlayerInfoModel.getInstance().setIsNewPresent((int)manager.UserInfo.IsSendNew);
-			PlayerInfoModel.getInstance().setIsDouble3((int)manager.UserInfo.IsDouble3);
-			PlayerInfoModel.getInstance().setIsDouble4((int)manager.UserInfo.IsDouble4);
-			PlayerInfoModel.getInstance().setIsDouble5((int)manager.UserInfo.IsDouble5);
+			PlayerInfoModel.getInstance().setIsMysteriousPresent((int)manager.UserInfo.IsSendMysterious != 0);
+			PlayerInfoModel.getInstance().setIsNewPresent((int)manager.UserInfo.IsSendNew != 0);
+			PlayerInfoModel.getInstance().setIsDouble3((int)manager.UserInfo.IsDouble3 != 0);
+			PlayerInfoModel.getInstance().setIsDouble4((int)manager.UserInfo.IsDouble4 != 0);
+			PlayerInfoModel.getInstance().setIsDouble5((int)manager.UserInfo.IsDouble5 != 0);
 			PlayerInfoConfig info = new PlayerInfoConfig ();
 			info.LocalCoin = manager.UserInfo.Coin;
 			info.LocalLevel = (int)manager.UserInfo.Level;
