@@ -142,7 +142,7 @@ public class XMLRAndW : BaseScript
     }
     void Start()
     {
-
+        StartLogin();
     }
     void CreatXML()
     {

@@ -135,6 +135,7 @@ public class CompetitionView : BaseScript {
 				PlayerInfoModel.getInstance().setPlayerBallAccruacy(entity.Entity.AwayBallAccurate);
 			}
 
+			TourGameModel.getInstance().setGameType(0);
 			Application.LoadLevel(2);
 			MonoBehaviour.print("ok");
 		}

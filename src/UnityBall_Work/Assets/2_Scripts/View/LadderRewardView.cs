@@ -130,7 +130,7 @@ public class LadderRewardView : BaseScript {
 		}
 		RequestParameter wc=new RequestParameter();
 		print (index + "recordid");
-		wc.Add("&recordid" ,PlayerInfoModel.getInstance ().getRTLadderWeekPrizeList ()[index].Idx);
+		wc.Add("&recordid" ,PlayerInfoModel.getInstance ().getRTLadderWeekPrizeList ().Find (r => (r.Rank < 1 || r.Rank > 50 ? 5 : r.Rank > 10 ? 4 : r.Rank > 3 ? 3 : r.Rank - 1) == index).Idx);
 		this.RequestCookie<RTLadderWeekPrizeReceive>( RequestHelper.BuildRequestUrl("Match","rwp",wc),GetRewardResult );
 	}
 	void GetRewardResult(RTLadderWeekPrizeReceive info){

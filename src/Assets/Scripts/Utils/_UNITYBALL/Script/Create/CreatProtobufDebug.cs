@@ -25,9 +25,9 @@ namespace Game.Utils {
     static ProtobufDebug() {
       byte[] descriptorData = global::System.Convert.FromBase64String(
           string.Concat(
-            "CiBCdWlsZC9Qcm90b0Zvck5ldC9Qcm90b2J1Zi5wcm90bxIFVXRpbHMiWAoM",
+            "CiBCdWlsZC9Qcm90b0Zvck5ldC9Qcm90b2J1Zi5wcm90bxIFVXRpbHMiXQoM",
             "RGF0ZVRpbWVQYXJ0EhAKCERheVN0YXJ0GAEgASgFEg4KBkRheUVuZBgCIAEo",
-            "BRIYChBEYXlNYXhCYXR0bGVDb3VudBgDIAEoBRIPCgdXYXJDb3VudBgEIAEo",
+            "BRIZChFEYXlNYXhCYXR0bGVDb3VudBgDIAEoBRIQCghXYXJDb3VudBgEIAEo",
             "BQ=="));
       pbd::FileDescriptor.InternalDescriptorAssigner assigner = delegate(pbd::FileDescriptor root) {
         descriptor = root;

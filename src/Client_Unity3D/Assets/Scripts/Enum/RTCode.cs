@@ -1,0 +1,10 @@
+namespace Entity.Enum
+{
+    /// <summary>
+    /// 服务器返回码
+    /// </summary>
+    public enum RTCode
+    {
+        SUCCESS = 0
+    }
+}

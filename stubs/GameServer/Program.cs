@@ -1,0 +1,26 @@
+// Stand-in of the game's HTTP server (not the real one): console entry, `dotnet run --project stubs/GameServer [--port N]`.
+using System;
+using System.IO;
+using System.Threading;
+
+namespace GameServer
+{
+    public static class Program
+    {
+        public static void Main(string[] args)
+        {
+            int port = 8022;
+            for (int i = 0; i + 1 < args.Length; i++)
+                if (args[i] == "--port") port = int.Parse(args[i + 1]);
+            using (var host = new GameServerHost(port))
+            {
+                host.Start();
+                Console.WriteLine("GameServer stand-in listening on " + host.Url + " (assets: " + host.AssetsFolder + ")");
+                // runs until killed, or until standard input is closed (unless it is /dev/null, as for `dotnet run &`)
+                bool devNull = Console.IsInputRedirected && new FileInfo("/proc/self/fd/0").LinkTarget == "/dev/null";
+                if (devNull) Thread.Sleep(Timeout.Infinite);
+                while (Console.In.ReadLine() != null) { }
+            }
+        }
+    }
+}
