@@ -36,6 +36,7 @@ namespace UnityBallHost
             ConfigHelper._xmlPath = ConfigHelper.TxtSavePath1 = Application.persistentDataPath;
             ConfigHelper.XMlSavePath = Application.persistentDataPath + @"\XML\";
             ConfigHelper.TxtSavePath = Application.streamingAssetsPath;
+            ConfigHelper.PathURL = Application.persistentDataPath + "/";   // where the downloaded asset bundles are kept
         }
 
         /// <summary>Registers the scenes, loads level 0 and runs the first frames.</summary>
@@ -72,22 +73,23 @@ namespace UnityBallHost
         {
             var words = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0 || words[0].StartsWith("#")) return;
-            float F(int i) => float.Parse(words[i], CultureInfo.InvariantCulture);
+            float[] n = words.Skip(1).Select(w => float.TryParse(w, NumberStyles.Float, CultureInfo.InvariantCulture, out var x) ? x : 0f).ToArray();
             switch (words[0])
             {
                 case "call": Call(words[1], words.Skip(2).ToArray()); break;
                 case "set": Set(words[1], line.Substring(line.IndexOf(words[1]) + words[1].Length).Trim()); break;
                 case "touch":
+                    if (n.Length < 4) throw new Exception("touch x0 y0 x1 y1");
                     RunFrames(() =>
                     {
-                        Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = new Vector2(F(1), F(2)) } };
+                        Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = new Vector2(n[0], n[1]) } };
                         PlayerLoop.RunFrame();
-                        Input.touches = new[] { new Touch { phase = TouchPhase.Ended, position = new Vector2(F(3), F(4)) } };
+                        Input.touches = new[] { new Touch { phase = TouchPhase.Ended, position = new Vector2(n[2], n[3]) } };
                         PlayerLoop.RunFrame();
                         PlayerLoop.RunFrames(Frames);
                     });
                     break;
-                case "wait": RunFrames(() => PlayerLoop.RunSeconds(F(1))); break;
+                case "wait": RunFrames(() => PlayerLoop.RunSeconds(n.FirstOrDefault())); break;
                 case "show": Show(TypeOf(words[1])); break;
                 case "level": Console.WriteLine(Application.loadedLevel); break;
                 case "quit": break;
@@ -119,7 +121,7 @@ namespace UnityBallHost
                 if (result is IEnumerator routine) ((MonoBehaviour)script).StartCoroutine(routine);
                 else if (method.ReturnType != typeof(void)) Console.WriteLine("= " + Format(result));
             };
-            RunFrames(() => PlayerLoop.RunFrames(Frames));
+            RunFrames(() => PlayerLoop.RunFrames(Math.Max(1, Frames)));
             foreach (var go in made) if (go) Object.Destroy(go);
             if (input) Object.Destroy(input.gameObject);
         }
@@ -198,6 +200,7 @@ namespace UnityBallHost
         internal static string Describe(Exception e)
         {
             while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
+            if (e.GetType() == typeof(Exception)) return e.Message;   // the host's own (bad command)
             var at = (e.StackTrace ?? "").Split('\n').Select(s => s.Trim()).Where(s => s.Length > 0).Take(3);
             return e.GetType().Name + ": " + e.Message + " " + string.Join(" | ", at);
         }

@@ -88,7 +88,7 @@ public class MainGame : BaseScript
     private float leftTime;
     private static bool timeClose = false;
     private static float onlyEndTime = 0f;
-    private static float endTimePvp = 1;
+    private static float endTimePvp = 100000000000;
 
     public GameObject labeWaite;
 
