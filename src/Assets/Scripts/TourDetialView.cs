@@ -937,19 +937,19 @@ public class TourDetialView : BaseScript
         PlayerInfoModel.getInstance().setAwayName(names[nameIndex]);
 
 
-        if (LocalUserTour.CourseList[TourGameModel.getInstance().getIndexMarkId()].MarkSchedule == 0)
+        if (LocalUserTour.CourseList[TourGameModel.getInstance().getIsOver()].MarkSchedule == 0)
         {
             PlayerInfoModel.getInstance().setAwayName(_list[TourGameModel.getInstance().getIndexMarkId()].AwayName);
         }
-        else if (LocalUserTour.CourseList[TourGameModel.getInstance().getIndexMarkId()].MarkSchedule == 1)
+        else if (LocalUserTour.CourseList[TourGameModel.getInstance().getIsOver()].MarkSchedule == 1)
         {
             PlayerInfoModel.getInstance().setAwayName(_list[TourGameModel.getInstance().getIndexMarkId()].WinName1);
         }
-        else if (LocalUserTour.CourseList[TourGameModel.getInstance().getIndexMarkId()].MarkSchedule == 2)
+        else if (LocalUserTour.CourseList[TourGameModel.getInstance().getIsOver()].MarkSchedule == 2)
         {
             PlayerInfoModel.getInstance().setAwayName(_list[TourGameModel.getInstance().getIndexMarkId()].WinName2);
         }
-        else if (LocalUserTour.CourseList[TourGameModel.getInstance().getIndexMarkId()].MarkSchedule == 3)
+        else if (LocalUserTour.CourseList[TourGameModel.getInstance().getIsOver()].MarkSchedule == 3)
         {
             PlayerInfoModel.getInstance().setAwayName(_list[TourGameModel.getInstance().getIndexMarkId()].WinName2);
         }
@@ -1067,7 +1067,7 @@ public class TourDetialView : BaseScript
 	/// </summary>
 	public void OnAgainChampionshipsClick()
     {
-        if (LocalUserTour.CourseList[TourGameModel.getInstance().getIndexMarkId()].MarkSchedule == 3)
+        if (LocalUserTour.CourseList[TourGameModel.getInstance().getIsOver()].MarkSchedule == 3)
         {
             var callback = "是否进行关卡重置";
             Message.Instance.ShowMessage(Ui, callback, EnumMessageButtons.OKCancel, () =>
@@ -1245,7 +1245,7 @@ public class TourDetialView : BaseScript
         {
             FileVector = www.text;
             GetTourInfoResponse LocalUserTourName = JsonMapper.ToObject<GetTourInfoResponse>(FileVector);
-            if (LocalUserTourName.CourseList[TourGameModel.getInstance().getIndexMarkId()].MarkSchedule == 0)
+            if (LocalUserTourName.CourseList[TourGameModel.getInstance().getIsOver()].MarkSchedule == 0)
             {
                 labelMatch.text = "1/4";
 
@@ -1274,7 +1274,7 @@ public class TourDetialView : BaseScript
                 onLabelOb.SetActive(true);
                 nextLabelOb.SetActive(false);
             }
-            else if (LocalUserTourName.CourseList[TourGameModel.getInstance().getIndexMarkId()].MarkSchedule == 1)
+            else if (LocalUserTourName.CourseList[TourGameModel.getInstance().getIsOver()].MarkSchedule == 1)
             {
                 labelMatch.text = "2/4";
 
@@ -1301,7 +1301,7 @@ public class TourDetialView : BaseScript
                 onLabelOb.SetActive(true);
                 nextLabelOb.SetActive(false);
             }
-            else if (LocalUserTourName.CourseList[TourGameModel.getInstance().getIndexMarkId()].MarkSchedule == 2)
+            else if (LocalUserTourName.CourseList[TourGameModel.getInstance().getIsOver()].MarkSchedule == 2)
             {
                 labelMatch.text = "3/4";
 
@@ -1328,7 +1328,7 @@ public class TourDetialView : BaseScript
                 onLabelOb.SetActive(true);
                 nextLabelOb.SetActive(false);
             }
-            else if (LocalUserTourName.CourseList[TourGameModel.getInstance().getIndexMarkId()].MarkSchedule == 3)
+            else if (LocalUserTourName.CourseList[TourGameModel.getInstance().getIsOver()].MarkSchedule == 3)
             {
                 labelMatch.text = "4/4";
 
@@ -1406,7 +1406,7 @@ public class TourDetialView : BaseScript
         {
             FileVector = www.text;
             GetTourInfoResponse LocalUserTourName = JsonMapper.ToObject<GetTourInfoResponse>(FileVector);
-            if (LocalUserTourName.CourseList[TourGameModel.getInstance().getIndexMarkId()].MarkSchedule == 0)
+            if (LocalUserTourName.CourseList[TourGameModel.getInstance().getIsOver()].MarkSchedule == 0)
             {
                 labelMatch.text = "1/4";
 
@@ -1437,7 +1437,7 @@ public class TourDetialView : BaseScript
                 _list[TourGameModel.getInstance().getIndexMarkId()].AwayName = textList[1].text;
 
             }
-            else if (LocalUserTourName.CourseList[TourGameModel.getInstance().getIndexMarkId()].MarkSchedule == 1)
+            else if (LocalUserTourName.CourseList[TourGameModel.getInstance().getIsOver()].MarkSchedule == 1)
             {
                 labelMatch.text = "2/4";
 
@@ -1466,7 +1466,7 @@ public class TourDetialView : BaseScript
                 _list[TourGameModel.getInstance().getIndexMarkId()].WinName1 = textList[3].text;
 
             }
-            else if (LocalUserTourName.CourseList[TourGameModel.getInstance().getIndexMarkId()].MarkSchedule == 2)
+            else if (LocalUserTourName.CourseList[TourGameModel.getInstance().getIsOver()].MarkSchedule == 2)
             {
                 labelMatch.text = "3/4";
 
@@ -1495,7 +1495,7 @@ public class TourDetialView : BaseScript
                 onLabelOb.SetActive(true);
                 nextLabelOb.SetActive(false);
             }
-            else if (LocalUserTourName.CourseList[TourGameModel.getInstance().getIndexMarkId()].MarkSchedule == 3)
+            else if (LocalUserTourName.CourseList[TourGameModel.getInstance().getIsOver()].MarkSchedule == 3)
             {
                 labelMatch.text = "4/4";
 
@@ -1531,7 +1531,7 @@ public class TourDetialView : BaseScript
 
         List<ConfigMarkEntity> ConfigMarkEntityInfoList = TourGameModel.getInstance().getConfigMarkEntityInfoList();
         string FirstReward = "通关奖励" + ConfigMarkEntityInfoList[TourGameModel.getInstance().getIsOver()].ChampionGold + "金币";
-        if (LocalUserTour.CourseList[TourGameModel.getInstance().getIndexMarkId()].MarkSchedule == 3)
+        if (LocalUserTour.CourseList[TourGameModel.getInstance().getIsOver()].MarkSchedule == 3)
         {
             FirstReward = "恭喜您，通关奖励" + ConfigMarkEntityInfoList[TourGameModel.getInstance().getIsOver()].ChampionGold + "金币已领取!";
             Message.Instance.ShowMessage(Ui, FirstReward);

@@ -670,7 +670,7 @@ public class BasketballInfoView : BaseScript
 
 				if(info.List[i].Status == 1)
 				{
-					BasketBallModel.getInstance().setCurrentBallIndex(m_Index);
+					BasketBallModel.getInstance().setCurrentBallIndex(i + 1);
 					print("启用的是第几个球   ------------------------------"+BasketBallModel.getInstance().getCurrentBallIndex());
 				}
 				userBallInfoList.Add(userBallInfo);

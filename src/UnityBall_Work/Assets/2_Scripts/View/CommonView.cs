@@ -60,7 +60,7 @@ public class CommonView : BaseScript {
 	void GetExchangeName(GetUserInfoResponse info){
 		if (info.Code == 0) {
 			this.ShowMessage("绑定成功");
-			player.SendMessage("onShowPlayerName");
+			player.SendMessage("SetPlayerName");
 		}
 	}
 }

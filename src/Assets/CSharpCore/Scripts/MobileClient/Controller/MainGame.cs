@@ -827,17 +827,17 @@ public class MainGame : BaseScript
         List<UserTourcourseEntity> userTourcourseEntityInfoList = new List<UserTourcourseEntity>();
         GetTourInfoResponseList tour = LocalUserTour;
 
-        tour.CourseList[TourGameModel.getInstance().getIndexMarkId()].MarkSchedule = tour.CourseList[TourGameModel.getInstance().getIndexMarkId()].MarkSchedule + 1;
+        tour.CourseList[TourGameModel.getInstance().getIsOver()].MarkSchedule = tour.CourseList[TourGameModel.getInstance().getIsOver()].MarkSchedule + 1;
         print(TourGameModel.getInstance().getIndexMarkId()+ " 关卡id");
         print(TourGameModel.getInstance().getSurplusChallengeStrengLetf() + " ==TourGameModel.getInstance().getSurplusChallengeStrengLetf()"
-            + tour.CourseList[TourGameModel.getInstance().getIndexMarkId()].MarkSchedule);
+            + tour.CourseList[TourGameModel.getInstance().getIsOver()].MarkSchedule);
         PlayerInfoConfig playerinfo = new PlayerInfoConfig();
         playerinfo.LocalCoin = PlayerInfoModel.getInstance().getMyCoin();
         playerinfo.LocalLevel = PlayerInfoModel.getInstance().getMyLevel();
         playerinfo.LocalSumExp = PlayerInfoModel.getInstance().getSumExp();
         playerinfo.LocalHaveExp = PlayerInfoModel.getInstance().getHaveExp();
 
-        if (tour.CourseList[TourGameModel.getInstance().getIndexMarkId()].MarkSchedule == 1)
+        if (tour.CourseList[TourGameModel.getInstance().getIsOver()].MarkSchedule == 1)
         {
         }
 

@@ -1,0 +1,93 @@
+using System.Linq;
+using Entity.Response;
+using LitJson;
+using UnityEngine;
+using Xunit;
+
+namespace UnityBall.Tests
+{
+    /// <summary>Job 20: the match (level 2, MainGame), a tour match saved locally and a ladder match settled by the server.</summary>
+    public class MatchTests : GameTest
+    {
+        static string MessageShown => Script<ShowMessage>() is ShowMessage box && box && box.gameObject.activeInHierarchy ? box.lblMessage.text : null;
+
+        PlayerInfoConfig SavedPlayer => JsonMapper.ToObject<PlayerInfoConfig>(DataFile("PlayerInfoConfig.json"));
+
+        GetTourInfoResponseList SavedTour => JsonMapper.ToObject<GetTourInfoResponseList>(DataFile("UserTourConfig.json"));
+
+        /// <summary>Logs in and starts the first tour stage (上海站); the match has run about a second: its 3 s countdown is on.</summary>
+        void StartTourMatch()
+        {
+            Login();
+            Run("call PlayerInfoView.OnTourClick", "wait 1", "call TourGameView.OnClick yazhou shanghai", "wait 1",
+                "call TourDetialView.OnChampionshipsClick", "wait 4");
+            Assert.Equal(2, Application.loadedLevel);
+        }
+
+        [Fact]
+        public void TourMatchWonIsSavedLocallyAndClosesBackToTheLobby()
+        {
+            StartTourMatch();
+            var game = Script<MainGame>();
+            Run("wait 3", "call NetSound.OnTriggerEnter Player", "wait 30");
+            Assert.False(game.sp.activeSelf);   // still playing until EndTime
+            Run("wait 12");
+            Assert.True(game.sl.activeSelf);    // won
+            Assert.False(game.sb.activeSelf);
+            Assert.Equal("1", game.MyFenshu.text);
+            Assert.Equal("0", game.OtherFenshu.text);
+            Assert.Equal("20", game.cion.text);  // 上海站 WinGold
+            Assert.Equal(1020, SavedPlayer.LocalCoin);
+            Assert.Equal(1, SavedTour.CourseList[0].MarkSchedule);
+
+            Run("call MainGame.OnBtnCloseView");
+            Assert.Equal(1, Application.loadedLevel);
+        }
+
+        [Fact]
+        public void TourMatchLostAfterDecliningTheOvertimeOfferGoesBackToTheFirstRound()
+        {
+            StartTourMatch();
+            var game = Script<MainGame>();
+            Run("wait 3", "call NetSound.OnTriggerEnter Enemy", "wait 35");
+            Assert.StartsWith("很遗憾，您功亏一篑，将返回1/4回合。", MessageShown);
+            Run("call ShowMessage.cancelHandle btnCancel", "wait 8");
+            Assert.False(game.sp.activeSelf);   // the 10 s the cancel gives
+            Run("wait 4");
+            Assert.True(game.sb.activeSelf);    // lost
+            Assert.False(game.sl.activeSelf);
+            Assert.Equal("0", game.MyFenshu.text);
+            Assert.Equal("1", game.OtherFenshu.text);
+            Assert.Equal("5", game.cion.text);   // 上海站 LoseGold
+            Assert.Equal(1005, SavedPlayer.LocalCoin);
+            Assert.Equal(0, SavedTour.CourseList[0].MarkSchedule);
+        }
+
+        [Fact]
+        public void LadderMatchAgainstTheBotIsSettledByTheServer()
+        {
+            Login();
+            Run("call PlayerInfoView.OnArenaClick", "wait 1", "call ArenaView.onStartMatchClick", "wait 3");
+            Assert.Equal(2, Application.loadedLevel);
+            Run("wait 4", "touch 480 140 480 300", "call OnRequestball.OnCollisionEnter Player");   // a shot that misses
+            for (int i = 0; i < 4; i++) Run("call NetSound.OnTriggerEnter Player");
+            Assert.Equal(5, Script<NetSound>().nCount);   // the fourth goal in a row counts two
+            var match = Server.State.Matches.Single();
+            Assert.Single(match.Shots);
+            Assert.Equal(1, match.Misses);
+            Assert.Equal(4, match.Goals);
+
+            Run("wait 45");
+            Assert.True(match.Settled);
+            Assert.Equal(5, match.HomeGoals);
+            Assert.Equal(0, match.AwayGoals);
+            Assert.Equal(1100, Me.Coin);
+            Assert.Equal(1100, PlayerInfoModel.getInstance().getMyCoin());
+            var game = Script<MainGame>();
+            Assert.True(game.sl.activeSelf);
+            Assert.Equal("5", game.MyFenshu.text);
+            Assert.Equal("100", game.cion1.text);
+            Assert.Equal("10", game.scoreLabel.text);
+        }
+    }
+}
