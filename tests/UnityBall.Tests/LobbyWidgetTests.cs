@@ -44,6 +44,7 @@ namespace UnityBall.Tests
             Run("call BasketballInfoView.OnShowOpen");
             Assert.Equal("熔岩球(已拥有)", view.textLock.text);
             Assert.Equal(2000, PlayerInfoModel.getInstance().getMyCoin());
+            Assert.Equal(1, BasketBallModel.getInstance().getCurrentBallIndex());   // ball 1 stays in use
 
             Run("call BasketballInfoView.OnBtn");
             Assert.Equal(2, MyBall(5).Level);
@@ -215,6 +216,7 @@ namespace UnityBall.Tests
             Assert.Equal("secret", Me.Password);
             Assert.Equal("小明", Me.Name);
             Assert.Equal("小明", PlayerInfoModel.getInstance().getPlayerName());
+            Assert.Equal("小明", Script<PlayerInfoView>().playerName.text);
         }
     }
 }

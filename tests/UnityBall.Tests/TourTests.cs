@@ -14,9 +14,9 @@ namespace UnityBall.Tests
 
         GetTourInfoResponseList SavedTour => JsonMapper.ToObject<GetTourInfoResponseList>(DataFile("UserTourConfig.json"));
 
-        void OpenStage(string station)
+        void OpenStage(string continent, string station)
         {
-            Run("call PlayerInfoView.OnTourClick", "wait 1", "call TourGameView.OnClick yazhou " + station, "wait 1");
+            Run("call PlayerInfoView.OnTourClick", "wait 1", "call TourGameView.OnClick " + continent + " " + station, "wait 1");
         }
 
         [Fact]
@@ -64,7 +64,7 @@ namespace UnityBall.Tests
         public void StartingAStageSpendsStaminaAndLoadsATourMatch()
         {
             Login();
-            OpenStage("shanghai");
+            OpenStage("yazhou", "shanghai");
             var stage = Script<TourDetialView>();
             Assert.Equal("1/4", stage.labelMatch.text);
             Assert.Equal("上海站", stage.tiplabel.text);
@@ -82,9 +82,11 @@ namespace UnityBall.Tests
         {
             Login();
             var tour = JsonMapper.ToObject<GetTourInfoResponseList>(File.ReadAllText(Application.streamingAssetsPath + "/UserTourConfig.json"));
-            tour.CourseList[0].MarkSchedule = 3;   // the player has played the stage to its final
+            // Oceania's first stage (the tenth) is open and played to its final; Asia's first (same MarkId) is not.
+            tour.CourseList[9].IsLock = true;
+            tour.CourseList[9].MarkSchedule = 3;
             File.WriteAllText(Path.Combine(Data, "UserTourConfig.json"), JsonMapper.ToJson(tour));
-            OpenStage("shanghai");
+            OpenStage("dayangzhou", "kanpeila");
             var stage = Script<TourDetialView>();
             Assert.Equal("4/4", stage.labelMatch.text);
             Assert.True(stage.pCupOb.activeSelf);
@@ -95,7 +97,7 @@ namespace UnityBall.Tests
             Assert.Equal("是否进行关卡重置", MessageShown);
             Run("call ShowMessage.okHandle btnOk");
             Assert.Equal(900, PlayerInfoModel.getInstance().getMyCoin());
-            Assert.Equal(0, SavedTour.CourseList[0].MarkSchedule);
+            Assert.Equal(0, SavedTour.CourseList[9].MarkSchedule);
 
             Run("call TourDetialView.OnAgainChampionshipsClick");
             Assert.Equal("本关卡无需重置，直接进行比赛", MessageShown);

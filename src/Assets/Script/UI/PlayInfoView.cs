@@ -133,7 +133,7 @@ public class PlayerInfoView : BaseScript
             if (PlayerInfoConfiginfo != null)
             {
                 PlayerInfoConfig _list = new PlayerInfoConfig();
-                _list.LocalCoin = PlayerInfoModel.getInstance().getMyCoin();
+                _list.LocalCoin = PlayerInfoConfiginfo.LocalCoin;
                 _list.LocalLevel = PlayerInfoModel.getInstance().getMyLevel();
                 _list.LocalSumExp = _listExp.List[PlayerInfoModel.getInstance().getMyLevel()].Exp;
                 _list.LocalHaveExp = PlayerInfoModel.getInstance().getHaveExp();
