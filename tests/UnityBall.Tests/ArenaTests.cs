@@ -9,8 +9,6 @@ namespace UnityBall.Tests
     /// <summary>Jobs 10-13: ladder ranking, ladder match-making, week reward, championship.</summary>
     public class ArenaTests : GameTest
     {
-        static string MessageText => Script<ShowMessage>().lblMessage.text;
-
         // the server stand-in's week: from Monday
         static DateTime ThisWeek => DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7));
 
@@ -84,13 +82,13 @@ namespace UnityBall.Tests
             Assert.Equal(new[] { false, false, false, true, false, false }, reward.getButtons.Select(b => b.activeSelf));
 
             Run("call LadderRewardView.onRequireReward get4");
-            Assert.Equal("领取成功", MessageText);
+            Assert.Equal("领取成功", MessageShown);
             Assert.True(prize.Received);
             Assert.Equal(2000, PlayerInfoModel.getInstance().getMyCoin());
             Assert.Equal("2000", Script<PlayerInfoView>().playerCoin.text);
 
             Run("call LadderRewardView.onRequireReward get4");
-            Assert.Equal("奖励不存在或已领取", MessageText);
+            Assert.Equal("奖励不存在或已领取", MessageShown);
             Assert.Equal(2000, Me.Coin);
         }
 

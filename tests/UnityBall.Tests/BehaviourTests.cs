@@ -9,8 +9,6 @@ namespace UnityBall.Tests
     /// <summary>Jobs 21 (message box), 22 (small behaviours) and 23 (protocol-buffers descriptor).</summary>
     public class BehaviourTests : GameTest
     {
-        static string MessageShown => Script<ShowMessage>() is ShowMessage box && box && box.gameObject.activeInHierarchy ? box.lblMessage.text : null;
-
         /// <summary>A click on a button, as NGUI delivers it.</summary>
         static void Click(GameObject button) => button.SendMessage("OnClick");
 

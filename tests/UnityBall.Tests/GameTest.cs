@@ -3,7 +3,9 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
+using Entity.Response;
 using GameServer;
+using LitJson;
 using UnityBallHost;
 using UnityEngine;
 using Xunit;
@@ -72,6 +74,11 @@ namespace UnityBall.Tests
         }
 
         protected static T Script<T>() where T : Component => Host.Script<T>();
+
+        /// <summary>The text of the message box on screen, or null when none is shown.</summary>
+        protected static string MessageShown => Script<ShowMessage>() is ShowMessage box && box && box.gameObject.activeInHierarchy ? box.lblMessage.text : null;
+
+        protected GetTourInfoResponseList SavedTour => JsonMapper.ToObject<GetTourInfoResponseList>(DataFile("UserTourConfig.json"));
 
         protected string DataFile(string name) => File.ReadAllText(Path.Combine(Data, name));
 

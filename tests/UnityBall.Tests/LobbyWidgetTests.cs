@@ -8,17 +8,10 @@ namespace UnityBall.Tests
     /// <summary>Jobs 14-17: basketballs, shop, settings, exchange code and account binding.</summary>
     public class LobbyWidgetTests : GameTest
     {
-        static string MessageText => Script<ShowMessage>().lblMessage.text;
-
         void AssertNoError()
         {
             Assert.DoesNotContain("error", Log);
             Assert.DoesNotContain("Exception", Log);
-        }
-
-        static bool MessageShown
-        {
-            get { var box = Script<ShowMessage>(); return box && box.gameObject.activeInHierarchy; }
         }
 
         Ball MyBall(int id) => Me.Balls.Single(b => b.BallId == id);
@@ -68,10 +61,10 @@ namespace UnityBall.Tests
             Run("call PlayerInfoView.OnBallClick");
             Browse(5);
             Run("call BasketballInfoView.OnShowOpen");
-            Assert.Equal("金币不足，是否购买金币礼包？", MessageText);
+            Assert.Equal("金币不足，是否购买金币礼包？", MessageShown);
 
             Run("call ShowMessage.okHandle btnOk");
-            Assert.False(MessageShown);
+            Assert.Null(MessageShown);
             Assert.False(Script<BasketballInfoView>().gameObject.activeSelf);
             Assert.True(Script<ShopView>().gameObject.activeSelf);
             Assert.True(Script<PlayerInfoView>().activityView.activeSelf);
@@ -91,7 +84,7 @@ namespace UnityBall.Tests
             Assert.Equal("5级后解锁", view.UnlockTipTF.text);
 
             Run("call BasketballInfoView.OnShowOpen");
-            Assert.Equal("等级不足，无法购买该篮球", MessageText);
+            Assert.Equal("等级不足，无法购买该篮球", MessageShown);
             Assert.Equal(0, MyBall(2).Status);
             Assert.Equal(1000, Me.Coin);
         }
@@ -112,7 +105,7 @@ namespace UnityBall.Tests
         {
             Login();
             Run("call PlayerInfoView.OnShopClick", "call ShopView.onClick6");
-            Assert.Equal("购买成功!", MessageText);
+            Assert.Equal("购买成功!", MessageShown);
             Assert.Equal(3000, PlayerInfoModel.getInstance().getMyCoin());
             Assert.Equal("3000", Script<PlayerInfoView>().playerCoin.text);
             Assert.True(PlayerInfoModel.getInstance().getIsNewPresent());
@@ -123,7 +116,7 @@ namespace UnityBall.Tests
             Assert.True(PlayerInfoModel.getInstance().getIsMysteriousPresent());
 
             Run("call ShopView.onClick6");
-            Assert.Equal("商品不存在", MessageText);
+            Assert.Equal("商品不存在", MessageShown);
             Assert.Equal(4000, Me.Coin);
 
             Run("call ShopView.onClick1");
@@ -136,7 +129,7 @@ namespace UnityBall.Tests
             Login();
             Run("call PlayerInfoView.OnShopClick", "call ShopView.onClick2", "call ShopView.onClick3", "call ShopView.onClick4",
                 "call ShopView.onClick5", "wait 1");
-            Assert.False(MessageShown);
+            Assert.Null(MessageShown);
             Assert.Equal(1000, Me.Coin);
             Assert.Equal(1000, PlayerInfoModel.getInstance().getMyCoin());
             AssertNoError();
@@ -185,7 +178,7 @@ namespace UnityBall.Tests
             Login();
             Run("call PlayerInfoView.OnSetingClick", "call SettingView.onRequireClick",
                 "set CommonView.exchangeLabel.value UNITYBALL500", "call CommonView.onExChangeResponseClick");
-            Assert.Equal("兑换成功,获得500金币", MessageText);
+            Assert.Equal("兑换成功,获得500金币", MessageShown);
             Assert.Equal(1500, PlayerInfoModel.getInstance().getMyCoin());
             Assert.Equal("1500", Script<PlayerInfoView>().playerCoin.text);
             Assert.Equal(1500, Me.Coin);
@@ -200,7 +193,7 @@ namespace UnityBall.Tests
             Login();
             Run("call PlayerInfoView.OnSetingClick", "call SettingView.onRequireClick",
                 "set CommonView.exchangeLabel.value " + code, "call CommonView.onExChangeResponseClick");
-            Assert.Equal(message, MessageText);
+            Assert.Equal(message, MessageShown);
             Assert.Equal(1000, Me.Coin);
         }
 
@@ -211,7 +204,7 @@ namespace UnityBall.Tests
             Run("call PlayerInfoView.OnSetingClick", "call SettingView.onRequireZhangHaoClick",
                 "set CommonView.userName.value xiaoming", "set CommonView.passWord.value secret", "set CommonView.name.value 小明",
                 "call CommonView.onExchangeUserNameClick");
-            Assert.Equal("绑定成功", MessageText);
+            Assert.Equal("绑定成功", MessageShown);
             Assert.Equal("xiaoming", Me.Account);
             Assert.Equal("secret", Me.Password);
             Assert.Equal("小明", Me.Name);

@@ -9,11 +9,7 @@ namespace UnityBall.Tests
     /// <summary>Job 20: the match (level 2, MainGame), a tour match saved locally and a ladder match settled by the server.</summary>
     public class MatchTests : GameTest
     {
-        static string MessageShown => Script<ShowMessage>() is ShowMessage box && box && box.gameObject.activeInHierarchy ? box.lblMessage.text : null;
-
         PlayerInfoConfig SavedPlayer => JsonMapper.ToObject<PlayerInfoConfig>(DataFile("PlayerInfoConfig.json"));
-
-        GetTourInfoResponseList SavedTour => JsonMapper.ToObject<GetTourInfoResponseList>(DataFile("UserTourConfig.json"));
 
         /// <summary>Logs in and starts the first tour stage (上海站); the match has run about a second: its 3 s countdown is on.</summary>
         void StartTourMatch()

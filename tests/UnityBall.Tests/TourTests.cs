@@ -9,11 +9,6 @@ namespace UnityBall.Tests
     /// <summary>Jobs 18 (tour map, TourGameView) and 19 (tour stage, TourDetialView).</summary>
     public class TourTests : GameTest
     {
-        /// <summary>The text of the message box on screen, or null when none is shown.</summary>
-        static string MessageShown => Script<ShowMessage>() is ShowMessage box && box && box.gameObject.activeInHierarchy ? box.lblMessage.text : null;
-
-        GetTourInfoResponseList SavedTour => JsonMapper.ToObject<GetTourInfoResponseList>(DataFile("UserTourConfig.json"));
-
         void OpenStage(string continent, string station)
         {
             Run("call PlayerInfoView.OnTourClick", "wait 1", "call TourGameView.OnClick " + continent + " " + station, "wait 1");
