@@ -42,6 +42,7 @@ namespace UnityBallHost
                 made.Add(go);
                 return go;
             }
+            Add(typeof(RecvAndroidMessage), true);   // receives the billing SDK's messages (UnitySendMessage)
             switch (level)
             {
                 case 0:

@@ -247,8 +247,8 @@ namespace GameServer
                     if (b == null) return Fail(PARAM_ERROR);
                     if (b.Status == 0) return Fail(BALL_NOT_OWNED);
                     if (b.Level >= MaxBallLevel) return Fail(BALL_MAX_LEVEL);
-                    int to = q.I("ismaxlevel", 0) == 1 ? MaxBallLevel : b.Level + 1, cost = 0;
-                    for (int l = b.Level; l < to; l++) cost += UpgradeCost(l);
+                    bool paid = q.I("ismaxlevel", 0) == 1;   // one-click max level: paid through billing, not in coins
+                    int to = paid ? MaxBallLevel : b.Level + 1, cost = paid ? 0 : UpgradeCost(b.Level);
                     if (user.Coin < cost) return Fail(COIN_NOT_ENOUGH);
                     user.Coin -= cost;
                     b.Level = to;

@@ -82,15 +82,8 @@ namespace UnityEngine
         public static bool runInBackground { get; set; }
         public static int loadedLevel { get { return loadedLevelValue; } }
 
-        public static RuntimePlatform platform
-        {
-            get
-            {
-                if (OperatingSystem.IsWindows()) return RuntimePlatform.WindowsPlayer;
-                if (OperatingSystem.IsMacOS()) return RuntimePlatform.OSXPlayer;
-                return RuntimePlatform.LinuxPlayer;
-            }
-        }
+        // the game is an Android build: its billing goes through the Android stand-in (Android.cs)
+        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 
         // destroys the scene's objects and calls PlayerLoop.LevelLoader (at the end of the frame when called inside one)
         public static void LoadLevel(int index) { PlayerLoop.LoadLevel(index); }

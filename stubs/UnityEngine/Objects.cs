@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -172,6 +173,16 @@ namespace UnityEngine
                 if (PlayerLoop.Call(c, methodName)) found = true;
             }
             if (!found) Debug.LogError("SendMessage " + methodName + " has no receiver!");
+        }
+
+        // calls the method (any access) taking the value's type on every component
+        public void SendMessage(string methodName, object value)
+        {
+            foreach (Component c in comps.ToArray())
+            {
+                MethodInfo m = c is MonoBehaviour ? c.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new[] { value.GetType() }, null) : null;
+                if (m != null) m.Invoke(c, new[] { value });
+            }
         }
     }
 

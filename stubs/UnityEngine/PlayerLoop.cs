@@ -38,6 +38,7 @@ namespace UnityEngine
         static readonly List<MonoBehaviour> pending = new List<MonoBehaviour>();
         static readonly List<Routine> routines = new List<Routine>();
         static readonly List<Repeat> repeats = new List<Repeat>();
+        static readonly List<Action> posted = new List<Action>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static int suspend;
         static bool inFrame;
@@ -71,6 +72,7 @@ namespace UnityEngine
             inFrame = true;
             try
             {
+                RunPosted();
                 CallAll("FixedUpdate");
                 CallAll("Update");
                 RunRepeats();
@@ -118,6 +120,7 @@ namespace UnityEngine
             pending.Clear();
             routines.Clear();
             repeats.Clear();
+            posted.Clear();
             suspend = 0;
             inFrame = false;
             pendingLevel = -1;
@@ -127,6 +130,20 @@ namespace UnityEngine
         }
 
         // ---------------- engine internals ----------------
+
+        // a message from outside the engine (Java's UnitySendMessage): run at the start of the next frame
+        internal static void Post(Action message) { posted.Add(message); }
+
+        static void RunPosted()
+        {
+            Action[] list = posted.ToArray();
+            posted.Clear();
+            foreach (Action a in list)
+            {
+                try { a(); }
+                catch (TargetInvocationException ex) { LogException(ex.InnerException ?? ex, null, "UnitySendMessage"); }
+            }
+        }
 
         internal static void Register(GameObject g) { objects.Add(g); }
 

@@ -109,6 +109,12 @@ namespace UnityBall.Tests
             Assert.Equal(2, Server.State.Matches.Single().MatchType);
             Assert.Equal(2, PlayerInfoModel.getInstance().getMatchType());
             Assert.Equal(0, TourGameModel.getInstance().getGameType());
+
+            Run("wait 4", "call NetSound.OnTriggerEnter Player", "wait 45", "call MainGame.OnBtnCloseView", "wait 1", "call PlayerInfoView.OnChampionshipsClick");
+            competition = Script<CompetitionView>();
+            Assert.Equal("1/4", competition.labelMatch.text);
+            Assert.Equal("小明", competition.textList[1].text);   // the round played, in the bracket
+            Assert.Equal("小明", competition.textList[8].text);
         }
 
         [Fact]

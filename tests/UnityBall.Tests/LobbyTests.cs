@@ -114,6 +114,7 @@ namespace UnityBall.Tests
         public void BuyingStaminaNeedsRoomAndAHundredCoins(int stamina, int coins, string message, int staminaAfter, int coinsAfter)
         {
             Login();
+            Run("wait 3");   // the lobby's own stamina save (2 s after it opens) is done
             TourGameModel.getInstance().setSurplusChallengeStrengLetf(stamina);
             PlayerInfoModel.getInstance().setMyCoin(coins);
             Run("call PlayerInfoView.OnBuyOpenGameClick", "wait 1");

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -90,13 +91,20 @@ namespace UnityBall.Tests
         }
 
         [Fact]
-        public void OneClickMaxLevelGoesToBillingWhichLeavesItUnpaid()
+        public void OneClickMaxLevelIsUnpaidByBillingAndRaisesTheBallWhenPaid()
         {
             Login();
             Run("call PlayerInfoView.OnBallClick", "call BasketballInfoView.OnStrengthenMaxBtn", "wait 1");
+            Assert.Equal("购买失败", MessageShown);
             Assert.Equal(1, MyBall(1).Level);
-            Assert.Equal(1000, Me.Coin);
             Assert.Equal(1000, PlayerInfoModel.getInstance().getMyCoin());
+
+            // the paid answer, as only a test may give it, before the stand-in's "unpaid" arrives
+            Script<BasketballInfoView>().OnStrengthenMaxBtn();
+            typeof(RecvAndroidMessage).GetMethod("OnCallback", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Script<RecvAndroidMessage>(), new object[] { "009" });
+            Run("wait 1");
+            Assert.Equal(20, MyBall(1).Level);
+            Assert.Equal(1000, Me.Coin);
             AssertNoError();
         }
 
@@ -127,9 +135,13 @@ namespace UnityBall.Tests
         public void ShopCoinPacksGoToBillingWhichLeavesThemUnpaid()
         {
             Login();
-            Run("call PlayerInfoView.OnShopClick", "call ShopView.onClick2", "call ShopView.onClick3", "call ShopView.onClick4",
-                "call ShopView.onClick5", "wait 1");
-            Assert.Null(MessageShown);
+            Run("call PlayerInfoView.OnShopClick");
+            foreach (var pack in new[] { "onClick2", "onClick3", "onClick4", "onClick5" })
+            {
+                Run("call ShopView." + pack, "wait 1");
+                Assert.Equal("购买失败", MessageShown);
+                Run("call ShowMessage.okHandle btnOk");
+            }
             Assert.Equal(1000, Me.Coin);
             Assert.Equal(1000, PlayerInfoModel.getInstance().getMyCoin());
             AssertNoError();

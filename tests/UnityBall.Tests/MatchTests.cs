@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using Entity.Response;
 using LitJson;
@@ -56,6 +57,58 @@ namespace UnityBall.Tests
             Assert.Equal("1", game.OtherFenshu.text);
             Assert.Equal("5", game.cion.text);   // 上海站 LoseGold
             Assert.Equal(1005, SavedPlayer.LocalCoin);
+            Assert.Equal(0, SavedTour.CourseList[0].MarkSchedule);
+        }
+
+        [Fact]
+        public void RestartFromThePauseMenuPlaysAWholeMatchFromNil()
+        {
+            StartTourMatch();
+            var game = Script<MainGame>();
+            Run("wait 3", "call NetSound.OnTriggerEnter Player", "call NetSound.OnTriggerEnter Player", "call MainGame.onPuseClick", "call MainGame.onStartClick");
+            Assert.Equal("0", Script<NetSound>().mytext.text);
+            Run("wait 4", "call NetSound.OnTriggerEnter Player", "wait 30");
+            Assert.False(game.sp.activeSelf);   // still playing
+            Run("wait 12");
+            Assert.True(game.sl.activeSelf);
+            Assert.Equal("1", game.MyFenshu.text);
+        }
+
+        [Fact]
+        public void OceaniaStagesArePaidAsPromisedAndSavedAsTheStagesPlayed()
+        {
+            Login();
+            var tour = JsonMapper.ToObject<GetTourInfoResponseList>(File.ReadAllText(Application.streamingAssetsPath + "/UserTourConfig.json"));
+            tour.CourseList[9].IsLock = true;   // 堪培拉站 open, two rounds won
+            tour.CourseList[9].MarkSchedule = 2;
+            File.WriteAllText(Path.Combine(Data, "UserTourConfig.json"), JsonMapper.ToJson(tour));
+            Run("call PlayerInfoView.OnTourClick", "wait 1", "call TourGameView.OnClick dayangzhou kanpeila", "call TourDetialView.onShowReward");
+            Assert.Equal("通关奖励190金币", MessageShown);
+            Run("call ShowMessage.okHandle btnOk", "call TourDetialView.OnChampionshipsClick", "wait 7", "call NetSound.OnTriggerEnter Player", "wait 42");
+            Assert.True(Script<MainGame>().sl.activeSelf);   // won the final
+            Assert.Equal("38", Script<MainGame>().cion.text);
+            Assert.Equal(1000 + 38 + 190, SavedPlayer.LocalCoin);
+            Assert.True(SavedTour.CourseList[9].IsPass);
+            Assert.True(SavedTour.CourseList[10].IsLock);   // 纽卡斯尔站 opened
+
+            Run("call MainGame.OnBtnCloseView", "wait 1", "call PlayerInfoView.OnTourClick", "wait 1", "call TourGameView.OnClick dayangzhou niukasier",
+                "call TourDetialView.OnChampionshipsClick", "wait 7", "call NetSound.OnTriggerEnter Enemy", "wait 35", "call ShowMessage.cancelHandle btnCancel", "wait 12");
+            Assert.True(Script<MainGame>().sb.activeSelf);   // lost
+            Assert.Equal("15", Script<MainGame>().cion.text);
+            Assert.Equal(1228 + 15, SavedPlayer.LocalCoin);
+            Assert.Equal(0, SavedTour.CourseList[10].MarkSchedule);
+            Assert.Equal(3, SavedTour.CourseList[9].MarkSchedule);
+        }
+
+        [Fact]
+        public void OvertimeOfferBoughtIsUnpaidAndTheMatchGoesOnToItsEnd()
+        {
+            StartTourMatch();
+            var game = Script<MainGame>();
+            Run("wait 3", "call NetSound.OnTriggerEnter Enemy", "wait 35", "call ShowMessage.okHandle btnOk", "wait 1");
+            Assert.Equal("购买失败", MessageShown);
+            Run("call ShowMessage.okHandle btnOk", "wait 12");
+            Assert.True(game.sb.activeSelf);    // lost
             Assert.Equal(0, SavedTour.CourseList[0].MarkSchedule);
         }
 

@@ -995,8 +995,8 @@ public class TourDetialView : BaseScript
 		spBtn1.enabled = false;
         TourGameModel.getInstance().setIsOpenOvertime(true);
         List<UserTourcourseEntity> _list01 = TourGameModel.getInstance().getUserTourcourseEntityInfoList();
-        print(_list01[TourGameModel.getInstance().getIndexMarkId()].MarkSchedule + "    GetLocalPlayerInfo ");
-        if (_list01[TourGameModel.getInstance().getIndexMarkId()].MarkSchedule == 3)
+        print(_list01[TourGameModel.getInstance().getIsOver()].MarkSchedule + "    GetLocalPlayerInfo ");
+        if (_list01[TourGameModel.getInstance().getIsOver()].MarkSchedule == 3)
         {
             TourGameModel.getInstance().setIsLastSessions(true);
         }

@@ -133,7 +133,7 @@ public class PlayerInfoView : BaseScript
             if (PlayerInfoConfiginfo != null)
             {
                 PlayerInfoConfig _list = new PlayerInfoConfig();
-                _list.LocalCoin = PlayerInfoConfiginfo.LocalCoin;
+                _list.LocalCoin = PlayerInfoModel.getInstance().getMyCoin();
                 _list.LocalLevel = PlayerInfoModel.getInstance().getMyLevel();
                 _list.LocalSumExp = _listExp.List[PlayerInfoModel.getInstance().getMyLevel()].Exp;
                 _list.LocalHaveExp = PlayerInfoModel.getInstance().getHaveExp();
@@ -883,6 +883,7 @@ public class PlayerInfoView : BaseScript
         if (manager.Code == 0)
         {
             ChampionshipModel.getInstance().setChampionshipStatu(manager.Status);
+            ChampionshipModel.CourseList = manager.MyCourse;
             if (manager.MyCourse != null)
             {
                 print(manager.MyCourse + "   " + manager.MyCourse.Count);

@@ -583,6 +583,7 @@ public class BasketballInfoView : BaseScript
 		param.Add("a", m_Index);
 		param.Add("&ismaxlevel", 1);
 		effectTime = 0.1f;
+		this.RequestCookie<DeblockingBallResponse>(RequestHelper.BuildRequestUrl("User", "f", param), getBallSuccessInfo, false,true);
 
 		RecvAndroidMessage.callBackSuccessFunDelegate -= onCallBackSuccess;
 		RecvAndroidMessage.callBackFailFunDelegate -= onCallBackFail;

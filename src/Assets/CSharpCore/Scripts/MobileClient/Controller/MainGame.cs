@@ -748,8 +748,8 @@ public class MainGame : BaseScript
             sp.SetActive(true);
             sb.SetActive(false);
             sl.SetActive(false);
-            cion.text = configMarkEntityInfoList[TourGameModel.getInstance().getIndexMarkId()].LoseGold + string.Empty;
-            exp.text = configMarkEntityInfoList[TourGameModel.getInstance().getIndexMarkId()].LoseExp + string.Empty;
+            cion.text = configMarkEntityInfoList[TourGameModel.getInstance().getIsOver()].LoseGold + string.Empty;
+            exp.text = configMarkEntityInfoList[TourGameModel.getInstance().getIsOver()].LoseExp + string.Empty;
             btnBack1.SetActive(false);
             btnBack.SetActive(true);
         }
@@ -761,8 +761,8 @@ public class MainGame : BaseScript
                 sp.SetActive(true);
                 sb.SetActive(false);
                 sl.SetActive(true);
-                cion.text = configMarkEntityInfoList[TourGameModel.getInstance().getIndexMarkId()].WinGold + string.Empty;
-                exp.text = configMarkEntityInfoList[TourGameModel.getInstance().getIndexMarkId()].WinExp + string.Empty;
+                cion.text = configMarkEntityInfoList[TourGameModel.getInstance().getIsOver()].WinGold + string.Empty;
+                exp.text = configMarkEntityInfoList[TourGameModel.getInstance().getIsOver()].WinExp + string.Empty;
 
                 strongBall.SetActive(false);
                 btnBack1.SetActive(true);
@@ -774,8 +774,8 @@ public class MainGame : BaseScript
                 sp.SetActive(true);
                 sb.SetActive(true);
                 sl.SetActive(false);
-                cion.text = configMarkEntityInfoList[TourGameModel.getInstance().getIndexMarkId()].LoseGold + string.Empty;
-                exp.text = configMarkEntityInfoList[TourGameModel.getInstance().getIndexMarkId()].LoseExp + string.Empty;
+                cion.text = configMarkEntityInfoList[TourGameModel.getInstance().getIsOver()].LoseGold + string.Empty;
+                exp.text = configMarkEntityInfoList[TourGameModel.getInstance().getIsOver()].LoseExp + string.Empty;
 
                 btnBack.SetActive(true);
                 btnBack1.SetActive(false);
@@ -791,8 +791,8 @@ public class MainGame : BaseScript
                 sp.SetActive(true);
                 sb.SetActive(true);
                 sl.SetActive(false);
-                cion.text = configMarkEntityInfoList[TourGameModel.getInstance().getIndexMarkId()].LoseGold + string.Empty;
-                exp.text = configMarkEntityInfoList[TourGameModel.getInstance().getIndexMarkId()].LoseExp + string.Empty;
+                cion.text = configMarkEntityInfoList[TourGameModel.getInstance().getIsOver()].LoseGold + string.Empty;
+                exp.text = configMarkEntityInfoList[TourGameModel.getInstance().getIsOver()].LoseExp + string.Empty;
 
                 strongBall.SetActive(false);
                 btnBack1.SetActive(true);
@@ -804,8 +804,8 @@ public class MainGame : BaseScript
                 sp.SetActive(true);
                 sb.SetActive(false);
                 sl.SetActive(true);
-                cion.text = configMarkEntityInfoList[TourGameModel.getInstance().getIndexMarkId()].WinGold + string.Empty;
-                exp.text = configMarkEntityInfoList[TourGameModel.getInstance().getIndexMarkId()].WinExp + string.Empty;
+                cion.text = configMarkEntityInfoList[TourGameModel.getInstance().getIsOver()].WinGold + string.Empty;
+                exp.text = configMarkEntityInfoList[TourGameModel.getInstance().getIsOver()].WinExp + string.Empty;
                 btnBack.SetActive(true);
                 btnBack1.SetActive(false);
 
@@ -818,11 +818,11 @@ public class MainGame : BaseScript
         MyFenshu.text = PlayerInfoModel.getInstance().getPlayerScore() + string.Empty;
         OtherFenshu.text = PlayerInfoModel.getInstance().getRivalScore() + string.Empty;
 
-        PlayerInfoModel.getInstance().setMyCoin(PlayerInfoModel.getInstance().getMyCoin() + configMarkEntityInfoList[TourGameModel.getInstance().getIndexMarkId()].LoseGold);
+        PlayerInfoModel.getInstance().setMyCoin(PlayerInfoModel.getInstance().getMyCoin() + configMarkEntityInfoList[TourGameModel.getInstance().getIsOver()].LoseGold);
 
-        PlayerInfoModel.getInstance().setMyExperience(PlayerInfoModel.getInstance().getMyExperience() + configMarkEntityInfoList[TourGameModel.getInstance().getIndexMarkId()].LoseExp);
+        PlayerInfoModel.getInstance().setMyExperience(PlayerInfoModel.getInstance().getMyExperience() + configMarkEntityInfoList[TourGameModel.getInstance().getIsOver()].LoseExp);
 
-        PlayerInfoModel.getInstance().setHaveExp(PlayerInfoModel.getInstance().getHaveExp() + configMarkEntityInfoList[TourGameModel.getInstance().getIndexMarkId()].LoseExp);
+        PlayerInfoModel.getInstance().setHaveExp(PlayerInfoModel.getInstance().getHaveExp() + configMarkEntityInfoList[TourGameModel.getInstance().getIsOver()].LoseExp);
 
         List<UserTourcourseEntity> userTourcourseEntityInfoList = new List<UserTourcourseEntity>();
         GetTourInfoResponseList tour = LocalUserTour;
@@ -845,7 +845,7 @@ public class MainGame : BaseScript
         for (int i = 0; i < tour.CourseList.Count; i++)
         {
             UserTourcourseEntity info = new UserTourcourseEntity();
-            if (TourGameModel.getInstance().getIndexLevel() == tour.CourseList[i].Levels && tour.CourseList[i].MarkId == TourGameModel.getInstance().getIndexMarkId() + 1)
+            if (TourGameModel.getInstance().getIndexLevel() == tour.CourseList[i].Levels && i == TourGameModel.getInstance().getIsOver())
             {
                 info.Idx = configMarkEntityInfoList[i].Idx;
                 
@@ -1033,8 +1033,8 @@ public class MainGame : BaseScript
             sp.SetActive(true);
             sb.SetActive(false);
             sl.SetActive(true);
-            cion.text = configMarkEntityInfoList[TourGameModel.getInstance().getIndexMarkId()].WinGold + string.Empty;
-            exp.text = configMarkEntityInfoList[TourGameModel.getInstance().getIndexMarkId()].WinExp + string.Empty;
+            cion.text = configMarkEntityInfoList[TourGameModel.getInstance().getIsOver()].WinGold + string.Empty;
+            exp.text = configMarkEntityInfoList[TourGameModel.getInstance().getIsOver()].WinExp + string.Empty;
 
             btnBack.SetActive(false);
             btnBack1.SetActive(true);
@@ -1046,8 +1046,8 @@ public class MainGame : BaseScript
             sb.SetActive(false);
             sl.SetActive(false);
 
-            cion.text = configMarkEntityInfoList[TourGameModel.getInstance().getIndexMarkId()].LoseGold + string.Empty;
-            exp.text = configMarkEntityInfoList[TourGameModel.getInstance().getIndexMarkId()].LoseExp + string.Empty;
+            cion.text = configMarkEntityInfoList[TourGameModel.getInstance().getIsOver()].LoseGold + string.Empty;
+            exp.text = configMarkEntityInfoList[TourGameModel.getInstance().getIsOver()].LoseExp + string.Empty;
 
             btnBack1.SetActive(false);
             btnBack.SetActive(true);
@@ -1059,8 +1059,8 @@ public class MainGame : BaseScript
             sb.SetActive(true);
             sl.SetActive(false);
 
-            cion.text = configMarkEntityInfoList[TourGameModel.getInstance().getIndexMarkId()].WinGold + string.Empty;
-            exp.text = configMarkEntityInfoList[TourGameModel.getInstance().getIndexMarkId()].WinExp + string.Empty;
+            cion.text = configMarkEntityInfoList[TourGameModel.getInstance().getIsOver()].WinGold + string.Empty;
+            exp.text = configMarkEntityInfoList[TourGameModel.getInstance().getIsOver()].WinExp + string.Empty;
 
             strongBall.SetActive(true);
             btnBack1.SetActive(false);
@@ -1073,10 +1073,10 @@ public class MainGame : BaseScript
         MyFenshu.text = PlayerInfoModel.getInstance().getPlayerScore() + string.Empty;
         OtherFenshu.text = PlayerInfoModel.getInstance().getRivalScore() + string.Empty;
         PlayerInfoModel.getInstance().setMyCoin(PlayerInfoModel.getInstance().getMyCoin()+
-            configMarkEntityInfoList[TourGameModel.getInstance().getIndexMarkId()].WinGold);
+            configMarkEntityInfoList[TourGameModel.getInstance().getIsOver()].WinGold);
 
         PlayerInfoModel.getInstance().setHaveExp(PlayerInfoModel.getInstance().getHaveExp() +
-            configMarkEntityInfoList[TourGameModel.getInstance().getIndexMarkId()].WinExp);
+            configMarkEntityInfoList[TourGameModel.getInstance().getIsOver()].WinExp);
 
         
 
@@ -1102,7 +1102,7 @@ public class MainGame : BaseScript
             
 
             playerinfo.LocalCoin = PlayerInfoModel.getInstance().getMyCoin() + 
-                configMarkEntityInfoList[TourGameModel.getInstance().getIndexMarkId()].ChampionGold;
+                configMarkEntityInfoList[TourGameModel.getInstance().getIsOver()].ChampionGold;
         }
         else if (tour.CourseList[TourGameModel.getInstance().getIsOver()].MarkSchedule == 1)
         {
@@ -1161,7 +1161,7 @@ public class MainGame : BaseScript
                 }
             }
             else if (TourGameModel.getInstance().getIndexLevel() == tour.CourseList[i].Levels
-                    && tour.CourseList[i].MarkId == TourGameModel.getInstance().getIndexMarkId()
+                    && i == TourGameModel.getInstance().getIsOver()
                     && tour.CourseList[i].MarkSchedule == 3)
             {
                 info.Idx = configMarkEntityInfoList[i].Idx;
@@ -2178,7 +2178,7 @@ public class MainGame : BaseScript
             if (TourGameModel.getInstance().getGameType() == 1)
             {
                 List<ConfigMarkEntity> configMarkEntityInfoList = TourGameModel.getInstance().getConfigMarkEntityInfoList();
-                goalsRandom = configMarkEntityInfoList[TourGameModel.getInstance().getIndexMarkId()].GoalsRandom;
+                goalsRandom = configMarkEntityInfoList[TourGameModel.getInstance().getIsOver()].GoalsRandom;
             }
             else {
                 goalsRandom = 30;
@@ -2525,6 +2525,11 @@ public class MainGame : BaseScript
             XMLRAndW.getInstance().UpdateVersionLeftTimeXml(time);
             PlayerInfoModel.getInstance().setMatchEndTime(41);
             leftTime = 41;
+            endTime = 0;
+            NetSound net = (NetSound)FindObjectOfType(typeof(NetSound));
+            net.nCount = net.otherCount = 0;
+            net.mytext.text = net.othertext.text = "0";
+            ConfigHelper.m_MyBallIsHot = ConfigHelper.m_AiBallIsHot = 0;
             StartCoroutine(onReplyCallBack(0.5f));
             bIsTouch = true;
             stopSprite.SetActive(false);
