@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Threading;
 using GameServer;
 using UnityBallHost;
 using UnityEngine;
@@ -58,7 +59,9 @@ namespace UnityBall.Tests
             Assert.Equal(4, XMlVersionsConfigList.Instance.NeedDownloadList.Count);
             Assert.Contains("Assets/GameMenuRoot.assetbundle", XMlVersionsConfigList.Instance.NeedDownloadList.Keys);
             Assert.Contains("GameMenuRoot.assetbundle", DataFile("ZipConfigList.json"));
-            Assert.False(ConfigHelper.File1IsEnd);
+            Assert.True(SpinWait.SpinUntil(() => ConfigHelper.File1IsEnd && ConfigHelper.File2IsEnd && ConfigHelper.File3IsEnd, 10000));
+            foreach (string file in GameMenuFiles)
+                Assert.Equal(File.ReadAllBytes(Path.Combine(Server.AssetsFolder, file)), File.ReadAllBytes(Path.Combine(Data, file)));
         }
 
         [Fact]
