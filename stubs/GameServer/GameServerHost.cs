@@ -179,13 +179,15 @@ namespace GameServer
         // null = 404
         object Handle(string path, Query q, User user, ref string newSession)
         {
+            if (State.Week != WeekStart()) CloseWeek();
             switch (path)
             {
                 case "User/a":
                 {
-                    User u = State.FindAccount(q.S("a") ?? "");
+                    string a = q.S("a") ?? "";
+                    User u = State.FindAccount(a);
                     if (u == null) return Fail(USER_NOT_EXIST);
-                    if (u.Password != q.S("p")) return Fail(PASSWORD_ERROR);
+                    if ((u.Account == a ? u.Password : u.BoundPassword) != q.S("p")) return Fail(PASSWORD_ERROR);
                     newSession = NewSession(u);
                     return Ok;
                 }
@@ -278,8 +280,8 @@ namespace GameServer
                     if (string.IsNullOrEmpty(a) || string.IsNullOrEmpty(q.S("p"))) return Fail(PARAM_ERROR);
                     User other = State.FindAccount(a);
                     if (other != null && other != user) return Fail(ACCOUNT_EXIST);
-                    user.Account = a;
-                    user.Password = q.S("p");
+                    user.BoundAccount = a;
+                    user.BoundPassword = q.S("p");
                     if (!string.IsNullOrEmpty(q.S("n"))) user.Name = q.S("n");
                     return new { Code = 0, UserInfo = UserInfo(user) };
                 }
@@ -425,7 +427,10 @@ namespace GameServer
                     };
                 }
                 case "Match/uwp":
-                    return new { Code = 0, List = State.Prizes.Where(p => p.UserId == user.Id && !p.Received).Select(p => new { p.Idx, p.Rank }).ToList() };
+                {
+                    var list = State.Prizes.Where(p => p.UserId == user.Id && !p.Received).Select(p => new { p.Idx, p.Rank }).ToList();
+                    return new { Code = 0, List = list.Count > 0 ? list : null };
+                }
                 case "Match/rwp":
                 {
                     WeekPrize p = State.Prizes.Find(x => x.Idx == q.I("recordid", 0) && x.UserId == user.Id && !x.Received);
@@ -523,6 +528,22 @@ namespace GameServer
         static decimal Rate(int wins, int played) { return played == 0 ? 0m : Math.Round(wins * 100m / played, 2); }
 
         static DateTime WeekStart() { return DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7)); }
+
+        /// <summary>Closes the ladder week (it turned, or `week` was typed on the console): each player of the week gets a
+        /// prize at the week's rank, in Match/maxrank's order; then a new week starts with empty week scores.</summary>
+        public void CloseWeek()
+        {
+            lock (State)
+            {
+                var ranked = State.Users.Where(u => u.WeekPlayed > 0).OrderByDescending(u => u.WeekScore).ThenBy(u => u.Name, StringComparer.Ordinal).ToList();
+                for (int r = 1; r <= ranked.Count; r++)
+                {
+                    State.AddPrize(ranked[r - 1], r);
+                    ranked[r - 1].WeekScore = ranked[r - 1].WeekWins = ranked[r - 1].WeekPlayed = 0;
+                }
+                State.Week = WeekStart();
+            }
+        }
 
         // the player is home: h = the player's goals, a = the bot's
         void Settle(User user, Match m, int homeGoals, int awayGoals)

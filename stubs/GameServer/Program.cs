@@ -16,10 +16,13 @@ namespace GameServer
             {
                 host.Start();
                 Console.WriteLine("GameServer stand-in listening on " + host.Url + " (assets: " + host.AssetsFolder + ")");
-                // runs until killed, or until standard input is closed (unless it is /dev/null, as for `dotnet run &`)
+                // runs until killed, or until standard input is closed (unless it is /dev/null, as for `dotnet run &`);
+                // a line `week` closes the ladder week at once
                 bool devNull = Console.IsInputRedirected && new FileInfo("/proc/self/fd/0").LinkTarget == "/dev/null";
                 if (devNull) Thread.Sleep(Timeout.Infinite);
-                while (Console.In.ReadLine() != null) { }
+                string line;
+                while ((line = Console.In.ReadLine()) != null)
+                    if (line.Trim() == "week") { host.CloseWeek(); Console.WriteLine("ladder week closed"); }
             }
         }
     }

@@ -14,11 +14,13 @@ namespace GameServer
         public Dictionary<Guid, int> Queue = new Dictionary<Guid, int>();
         public List<Match> Matches = new List<Match>();
         public List<WeekPrize> Prizes = new List<WeekPrize>();
+        /// <summary>The ladder week open now (its Monday); when the week turns it closes.</summary>
+        public DateTime Week;
         /// <summary>Exchange codes → gold; a code redeems once.</summary>
         public Dictionary<string, int> Codes = new Dictionary<string, int> { { "UNITYBALL100", 100 }, { "UNITYBALL500", 500 }, { "WELCOME2000", 2000 } };
         public HashSet<string> UsedCodes = new HashSet<string>();
 
-        public User FindAccount(string account) { return Users.Find(u => u.Account == account); }
+        public User FindAccount(string account) { return Users.Find(u => u.Account == account || u.BoundAccount == account); }
 
         public WeekPrize AddPrize(User user, int rank)
         {
@@ -32,6 +34,7 @@ namespace GameServer
     {
         public Guid Id = Guid.NewGuid();
         public string Account, Password, Name = "";
+        public string BoundAccount, BoundPassword;   // from User/u, beside the device account
         public int Coin, Level = 1, HaveExp, VipLevel;
         public bool IsSendNew, IsSendMysterious, IsDouble3, IsDouble4, IsDouble5;
         public List<Ball> Balls = new List<Ball>();

@@ -93,6 +93,33 @@ namespace UnityBall.Tests
         }
 
         [Fact]
+        public void ClosedWeekGivesAPrizeAtTheWeekRankClaimedOnce()
+        {
+            Login();
+            User me = Me;
+            me.WeekScore = 10; me.WeekPlayed = 1; me.WeekWins = 1;
+            Server.State.Users.Add(new User { Name = "高手", WeekScore = 30, WeekPlayed = 3 });
+            Run("call PlayerInfoView.OnArenaClick", "call ArenaView.onMatchRewardClick");
+            var reward = Script<LadderRewardView>();
+            Assert.DoesNotContain(reward.getButtons, b => b.activeSelf); // no prize yet: uwp without List
+
+            Run("call LadderRewardView.onCloseClick");
+            Server.CloseWeek();
+            Assert.Equal(0, me.WeekScore + me.WeekPlayed + me.WeekWins);
+            Run("call ArenaView.onMatchRewardClick");
+            Assert.Equal(new[] { false, true, false, false, false, false }, reward.getButtons.Select(b => b.activeSelf));
+
+            Run("call LadderRewardView.onRequireReward get2");
+            Assert.Equal("领取成功", MessageShown);
+            Assert.Equal(4000, me.Coin);
+            Assert.Equal("4000", Script<PlayerInfoView>().playerCoin.text);
+
+            Run("call LadderRewardView.onRequireReward get2");
+            Assert.Equal("奖励不存在或已领取", MessageShown);
+            Assert.Equal(4000, me.Coin);
+        }
+
+        [Fact]
         public void ChampionshipOpensTheBracketAndStartsANonTourMatch()
         {
             Login();

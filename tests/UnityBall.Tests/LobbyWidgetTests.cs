@@ -217,10 +217,15 @@ namespace UnityBall.Tests
                 "set CommonView.userName.value xiaoming", "set CommonView.passWord.value secret", "set CommonView.name.value 小明",
                 "call CommonView.onExchangeUserNameClick");
             Assert.Equal("绑定成功", MessageShown);
-            Assert.Equal("xiaoming", Me.Account);
-            Assert.Equal("secret", Me.Password);
+            Assert.Equal("test-deviceunity2", Me.Account);
+            Assert.Equal("xiaoming", Me.BoundAccount);
+            Assert.Equal("secret", Me.BoundPassword);
             Assert.Equal("小明", Me.Name);
             Assert.Equal("小明", PlayerInfoModel.getInstance().getPlayerName());
+            Assert.Equal("小明", Script<PlayerInfoView>().playerName.text);
+
+            Login(); // the next start logs in with the device account and finds the bound player
+            Assert.Equal("小明", Me.Name);
             Assert.Equal("小明", Script<PlayerInfoView>().playerName.text);
         }
     }
