@@ -87,6 +87,13 @@ namespace UnityBallHost
             foreach (var go in made)
                 foreach (var s in go.GetComponents<MonoBehaviour>())
                     if (s.GetType().Assembly == typeof(BaseScript).Assembly) Fill(s, links);
+            if (level == 1)
+            {
+                // the tour map's scroll view is dragged by its bar; its continents scroll 8 along x
+                var tour = links["tourWidget"].GetComponent<TourGameView>();
+                tour.scrollView.horizontalScrollBar = tour.barsp;
+                tour.scrollView.scrollDistance = 8f;
+            }
         }
 
         static Camera MainCamera()

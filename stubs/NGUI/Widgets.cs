@@ -55,13 +55,39 @@ public class UIInput : MonoBehaviour
 public class UIProgressBar : MonoBehaviour
 {
     [SerializeField] float mValue = 1f;
-    public float value { get { return mValue; } set { mValue = Mathf.Clamp01(value); } }
+    // called when the value changes
+    public System.Action onChange;
+    public float value
+    {
+        get { return mValue; }
+        set
+        {
+            float v = Mathf.Clamp01(value);
+            if (v == mValue) return;
+            mValue = v;
+            if (onChange != null) onChange();
+        }
+    }
     public override string ToString() { return mValue.ToString(System.Globalization.CultureInfo.InvariantCulture); }
 }
 
 public class UIScrollBar : UIProgressBar { }
 
-public class UIScrollView : MonoBehaviour { }
+// dragged by its bar: when the bar's value changes, the view moves to x = -value × scrollDistance
+public class UIScrollView : MonoBehaviour
+{
+    public UIScrollBar horizontalScrollBar;
+    // how far the content can scroll along x: a plain value set by the scene
+    public float scrollDistance;
+
+    void Start() { horizontalScrollBar.onChange += OnScrollBar; }
+
+    void OnScrollBar()
+    {
+        Vector3 p = transform.localPosition;
+        transform.localPosition = new Vector3(-horizontalScrollBar.value * scrollDistance, p.y, p.z);
+    }
+}
 
 public class UITable : MonoBehaviour
 {

@@ -37,6 +37,14 @@ namespace UnityBall.Tests
             Run("call TourGameView.OnClick yazhou taiwan");
             Assert.Equal("对不起，上一关还没有解锁！", MessageShown);
 
+            foreach (var continent in new[] { "大洋洲", "南美洲", "欧洲", "北美洲" })
+            {
+                Run("call TourGameView.OnRightClick");
+                Assert.Equal(continent, map.IndexLabel.text);
+            }
+            Run("call TourGameView.onLeftClick", "call TourGameView.onLeftClick", "call TourGameView.onLeftClick", "call TourGameView.onLeftClick");
+            Assert.Equal("亚洲", map.IndexLabel.text);
+
             Run("call TourGameView.OnClick yazhou shanghai");
             Assert.True(Script<TourDetialView>().gameObject.activeSelf);
             Assert.False(map.gameObject.activeSelf);
