@@ -211,8 +211,9 @@ namespace GameServer
                 }
                 case "Config/v":
                 {
+                    // the GameMenu bundles: LoginView.assetbundle is fetched by the login scene itself (XMLRAndW.loadasset)
                     var list = Directory.Exists(AssetsFolder)
-                        ? Directory.GetFiles(AssetsFolder, "*.assetbundle").Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal)
+                        ? Directory.GetFiles(AssetsFolder, "GameMenu*.assetbundle").Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal)
                             .Select(n => new { FileName = n, Versions = 1m, ZipPatch = "Assets/" + n }).ToList()
                         : null;
                     return new { Code = 0, List = list ?? Enumerable.Empty<object>() };

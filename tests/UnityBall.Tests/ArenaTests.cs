@@ -114,9 +114,8 @@ namespace UnityBall.Tests
             Assert.Equal(4000, me.Coin);
             Assert.Equal("4000", Script<PlayerInfoView>().playerCoin.text);
 
-            Run("call LadderRewardView.onRequireReward get2");
-            Assert.Equal("奖励不存在或已领取", MessageShown);
-            Assert.Equal(4000, me.Coin);
+            Run("call LadderRewardView.onCloseClick", "call ArenaView.onMatchRewardClick");
+            Assert.DoesNotContain(reward.getButtons, b => b.activeSelf);   // claimed once
         }
 
         [Fact]

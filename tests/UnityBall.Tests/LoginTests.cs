@@ -56,7 +56,7 @@ namespace UnityBall.Tests
             Host.Start();
             Run("wait 1");
             Assert.Equal(File.ReadAllBytes(Path.Combine(Server.AssetsFolder, "LoginView.assetbundle")), File.ReadAllBytes(Path.Combine(Data, "LoginView.assetbundle")));
-            Assert.Equal(4, XMlVersionsConfigList.Instance.NeedDownloadList.Count);
+            Assert.Equal(3, XMlVersionsConfigList.Instance.NeedDownloadList.Count);
             Assert.Contains("Assets/GameMenuRoot.assetbundle", XMlVersionsConfigList.Instance.NeedDownloadList.Keys);
             Assert.Contains("GameMenuRoot.assetbundle", DataFile("ZipConfigList.json"));
             Assert.True(SpinWait.SpinUntil(() => ConfigHelper.File1IsEnd && ConfigHelper.File2IsEnd && ConfigHelper.File3IsEnd, 10000));
@@ -75,7 +75,7 @@ namespace UnityBall.Tests
             Host.Start();
             Run("wait 1");
 
-            Assert.Equal(new[] { "Assets/LoginView.assetbundle" }, XMlVersionsConfigList.Instance.NeedDownloadList.Keys);
+            Assert.Empty(XMlVersionsConfigList.Instance.NeedDownloadList);
             Assert.True(ConfigHelper.File1IsEnd && ConfigHelper.File2IsEnd && ConfigHelper.File3IsEnd);
         }
     }

@@ -169,6 +169,7 @@ public class ArenaView : BaseScript
 		List<RTLadderweekprizeEntityLocal> rtLadderWeekPrize = new List<RTLadderweekprizeEntityLocal>();
 		if(info.List == null)
 		{
+			PlayerInfoModel.getInstance().setRTLadderWeekPrizeList(null);
 			ladderRewardUI.SetActive(true);
 			return;
 		}
