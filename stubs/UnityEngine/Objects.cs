@@ -181,7 +181,8 @@ namespace UnityEngine
             foreach (Component c in comps.ToArray())
             {
                 MethodInfo m = c is MonoBehaviour ? c.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new[] { value.GetType() }, null) : null;
-                if (m != null) m.Invoke(c, new[] { value });
+                try { if (m != null) m.Invoke(c, new[] { value }); }
+                catch (TargetInvocationException ex) { PlayerLoop.LogException(ex.InnerException ?? ex, c, methodName); }
             }
         }
     }

@@ -138,11 +138,7 @@ namespace UnityEngine
         {
             Action[] list = posted.ToArray();
             posted.Clear();
-            foreach (Action a in list)
-            {
-                try { a(); }
-                catch (TargetInvocationException ex) { LogException(ex.InnerException ?? ex, null, "UnitySendMessage"); }
-            }
+            foreach (Action a in list) a();
         }
 
         internal static void Register(GameObject g) { objects.Add(g); }
