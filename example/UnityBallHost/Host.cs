@@ -107,7 +107,7 @@ namespace UnityBallHost
             var methods = new List<MethodInfo>();
             for (var t = type; t != null; t = t.BaseType) methods.AddRange(t.GetMethods(All).Where(m => m.Name == name));
             var method = methods.FirstOrDefault(m => m.GetParameters().Length == args.Length)
-                ?? methods.FirstOrDefault(m => m.GetParameters().Skip(args.Length).All(p => p.IsOptional))
+                ?? methods.FirstOrDefault(m => m.GetParameters().Length > args.Length && m.GetParameters().Skip(args.Length).All(p => p.IsOptional))
                 ?? throw new Exception("no method " + target + " taking " + args.Length + " argument(s)");
             var script = Script(type);
             if (!method.IsStatic && !script) throw new Exception("no live " + type.Name);
@@ -131,11 +131,22 @@ namespace UnityBallHost
         {
             var names = path.Split('.');
             object obj = Script(TypeOf(names[0])) ?? throw new Exception("no live " + names[0]);
-            for (int i = 1; i < names.Length - 1; i++) obj = Value(obj, Member(obj.GetType(), names[i]));
+            var owners = new Stack<(object, MemberInfo)>();   // the path walked, to write a changed struct back into its owner
+            for (int i = 1; i < names.Length - 1; i++)
+            {
+                var m = Member(obj.GetType(), names[i]);
+                owners.Push((obj, m));
+                obj = Value(obj, m);
+            }
             var member = Member(obj.GetType(), names[names.Length - 1]);
             var type = member is FieldInfo f ? f.FieldType : ((PropertyInfo)member).PropertyType;
-            var value = Convert(text, type, new List<GameObject>());
-            if (member is FieldInfo field) field.SetValue(obj, value); else ((PropertyInfo)member).SetValue(obj, value);
+            Assign(obj, member, Convert(text, type, new List<GameObject>()));
+            while (owners.Count > 0 && obj.GetType().IsValueType)
+            {
+                var (owner, m) = owners.Pop();
+                Assign(owner, m, obj);
+                obj = owner;
+            }
             RunFrames(() => PlayerLoop.RunFrames(Frames));
         }
 
@@ -163,6 +174,11 @@ namespace UnityBallHost
         }
 
         static object Value(object obj, MemberInfo m) => m is FieldInfo f ? f.GetValue(obj) : ((PropertyInfo)m).GetValue(obj);
+
+        static void Assign(object obj, MemberInfo m, object value)
+        {
+            if (m is FieldInfo f) f.SetValue(obj, value); else ((PropertyInfo)m).SetValue(obj, value);
+        }
 
         // A typed argument: a number or text, or an object named and tagged by it (GameObject, Component, Collision).
         static object Convert(string text, Type type, List<GameObject> made)

@@ -153,11 +153,12 @@ namespace UnityBall.Tests
             Login();
             var music = GameObject.Find("Main Camera").GetComponent<AudioSource>();
             music.Play();
-            Run("call PlayerInfoView.OnSetingClick", "call SettingView.onCloseMusicClick");
+            Run("call PlayerInfoView.OnSetingClick", "set SettingView.spPoint.transform.localPosition.y 12", "call SettingView.onCloseMusicClick");
             var setting = Script<SettingView>();
             Assert.False(music.isPlaying);
             Assert.True(MusicManageModel.getInstance().getIsclose());
             Assert.Equal(-94f, setting.spPoint.transform.localPosition.x);
+            Assert.Equal(12f, setting.spPoint.transform.localPosition.y);   // the switch moves sideways only
 
             Run("call SettingView.onOpenMusicClick");
             Assert.True(music.isPlaying);
