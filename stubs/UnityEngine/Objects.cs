@@ -69,6 +69,9 @@ namespace UnityEngine
         // calls the method (any access) after time seconds, then every repeatRate seconds (scaled time)
         public void InvokeRepeating(string methodName, float time, float repeatRate) { PlayerLoop.AddInvoke(this, methodName, time, repeatRate); }
 
+        // stops the InvokeRepeating calls of that method on this behaviour
+        public void CancelInvoke(string methodName) { PlayerLoop.CancelInvoke(this, methodName); }
+
         public static void print(object message) { Debug.Log(message); }
     }
 

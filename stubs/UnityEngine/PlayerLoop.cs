@@ -321,6 +321,11 @@ namespace UnityEngine
             repeats.Add(new Repeat { owner = owner, method = method, next = Time.now + time, rate = rate });
         }
 
+        internal static void CancelInvoke(MonoBehaviour owner, string method)
+        {
+            repeats.RemoveAll(r => r.owner == owner && r.method == method);
+        }
+
         static void RunRepeats()
         {
             foreach (Repeat r in repeats.ToArray())

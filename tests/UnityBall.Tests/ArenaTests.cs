@@ -64,7 +64,8 @@ namespace UnityBall.Tests
         public void CancelledMatchMakingStartsNoMatch()
         {
             Login();
-            Run("call PlayerInfoView.OnArenaClick", "call ArenaView.onStartMatchClick", "call ArenaView.onCandleMatchClick", "wait 3");
+            string printed = Run("call PlayerInfoView.OnArenaClick", "call ArenaView.onStartMatchClick", "call ArenaView.onCandleMatchClick", "wait 3");
+            Assert.DoesNotContain("1s 更新 请求", printed);   // polling stopped with the cancel
             Assert.Equal(1, Application.loadedLevel);
             Assert.Empty(Server.State.Matches);
             Assert.Empty(Server.State.Queue);
@@ -76,10 +77,11 @@ namespace UnityBall.Tests
         {
             Login();
             WeekPrize prize = Server.State.AddPrize(Me, 7);
+            Server.State.AddPrize(Me, 2);   // a second week's prize, of another bracket: both buttons show
             Run("call PlayerInfoView.OnArenaClick", "call ArenaView.onMatchRewardClick");
             var reward = Script<LadderRewardView>();
             Assert.True(reward.gameObject.activeSelf);
-            Assert.Equal(new[] { false, false, false, true, false, false }, reward.getButtons.Select(b => b.activeSelf));
+            Assert.Equal(new[] { false, true, false, true, false, false }, reward.getButtons.Select(b => b.activeSelf));
 
             Run("call LadderRewardView.onRequireReward get4");
             Assert.Equal("领取成功", MessageShown);

@@ -56,6 +56,21 @@ namespace UnityBall.Tests
         }
 
         [Fact]
+        public void PlayerWithNoBallInUseUpgradesTheFirstBall()
+        {
+            var known = new User { Account = "test-deviceunity2", Password = "123456", Coin = 1000 };
+            for (int i = 1; i <= 8; i++) known.Balls.Add(new Ball { BallId = i, Status = i == 1 ? 2 : 0 });
+            Server.State.Users.Add(known);
+            Login();
+            Run("call PlayerInfoView.OnBallClick");
+            Assert.Equal("崭新的球(已拥有)", Script<BasketballInfoView>().textLock.text);
+
+            Run("call BasketballInfoView.OnBtn");
+            Assert.Equal(2, MyBall(1).Level);
+            AssertNoError();
+        }
+
+        [Fact]
         public void TooFewCoinsForABallOffersTheShop()
         {
             Login();

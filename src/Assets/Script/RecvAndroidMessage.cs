@@ -118,9 +118,11 @@ public class RecvAndroidMessage : MonoBehaviour
                 using (AndroidJavaObject obj_Activity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
                 {
                     Debug.LogError("this is begin1111111111111111111111");
-                    AndroidJavaClass jc = new AndroidJavaClass("com.example.test002.MainActivity");
-                    Debug.LogError("this is 222222222222");
-                    return jc.CallStatic<bool>("isMusicEnabled");
+                    using (AndroidJavaClass jc = new AndroidJavaClass("com.example.test002.MainActivity"))
+                    {
+                        Debug.LogError("this is 222222222222");
+                        return jc.CallStatic<bool>("isMusicEnabled");
+                    }
                 }
             }
 

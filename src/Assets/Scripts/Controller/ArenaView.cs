@@ -225,6 +225,7 @@ public class ArenaView : BaseScript
 		startBtn.SetActive (true);
 		cancleBtn.SetActive (false);
 		m_RequireTimer = 0f;
+		CancelInvoke ("onVokeRepeat");
 		RequestParameter param = new RequestParameter();
 		param.Add("t", 1);
 		RequestCookie<RTBase>(RequestHelper.BuildRequestUrl("Match", "b", param), GetCandleManagerCallback, false, true);
@@ -299,6 +300,7 @@ public class ArenaView : BaseScript
 				m_RequireTimer = 1f;
 				return;
 			}
+			CancelInvoke ("onVokeRepeat");
 			int count = poll.MatchList.Count - 1;
 			PlayerInfoModel.getInstance().setMessageType(poll.MatchList[count].MatchType);
 			matchId = poll.MatchList[count].MatchId;

@@ -146,7 +146,9 @@ public class BasketballInfoView : BaseScript
 	private int m_Index = 1;
 	void Start ()
 	{
-		m_Index = BasketBallModel.getInstance ().getCurrentBallIndex ();
+		if (BasketBallModel.getInstance ().getCurrentBallIndex () != 0) {
+			m_Index = BasketBallModel.getInstance ().getCurrentBallIndex ();
+		}
 		lockIcon.SetActive (false);
 		setFlagSprite.SetActive (false);
 	}

@@ -54,12 +54,12 @@ public class CommonView : BaseScript {
 		wc.Add("a",userName.value);
 		wc.Add("&p",passWord.value);
 		wc.Add("&n",name.value);
-		PlayerInfoModel.getInstance().setPlayerName(name.value);
 		this.RequestCookie<GetUserInfoResponse>(RequestHelper. BuildRequestUrl("User", "u", wc),GetExchangeName);
 	}
 	void GetExchangeName(GetUserInfoResponse info){
 		if (info.Code == 0) {
 			this.ShowMessage("绑定成功");
+			PlayerInfoModel.getInstance().setPlayerName(name.value);
 			player.SendMessage("SetPlayerName");
 		}
 	}

@@ -25,49 +25,22 @@ public class LadderRewardView : BaseScript {
 				getButtons[i].SetActive(false);
 			}
 		} else {
+			for(int i=0;i<getButtons.Length;i++){
+				getButtons[i].SetActive(false);
+			}
 			for (int i = 0; i < PlayerInfoModel.getInstance ().getRTLadderWeekPrizeList ().Count; i++) {
 				MonoBehaviour.print (i + " iiiiiiiii" + PlayerInfoModel.getInstance ().getRTLadderWeekPrizeList () [i].Rank + PlayerInfoModel.getInstance ().getRTLadderWeekPrizeList () [i].Idx);
 				if (PlayerInfoModel.getInstance ().getRTLadderWeekPrizeList () [i].Rank == 1) {
 					getButtons [0].SetActive (true);
-					getButtons [1].SetActive (false);
-					getButtons [2].SetActive (false);
-					getButtons [3].SetActive (false);
-					getButtons [4].SetActive (false);
-					getButtons [5].SetActive (false);
 				} else if (PlayerInfoModel.getInstance ().getRTLadderWeekPrizeList () [i].Rank == 2) {
-					getButtons [0].SetActive (false);
 					getButtons [1].SetActive (true);
-					getButtons [2].SetActive (false);
-					getButtons [3].SetActive (false);
-					getButtons [4].SetActive (false);
-					getButtons [5].SetActive (false);
 				} else if (PlayerInfoModel.getInstance ().getRTLadderWeekPrizeList () [i].Rank == 3) {
-					getButtons [0].SetActive (false);
-					getButtons [1].SetActive (false);
 					getButtons [2].SetActive (true);
-					getButtons [3].SetActive (false);
-					getButtons [4].SetActive (false);
-					getButtons [5].SetActive (false);
 				} else if (PlayerInfoModel.getInstance ().getRTLadderWeekPrizeList () [i].Rank >= 4 && PlayerInfoModel.getInstance ().getRTLadderWeekPrizeList () [i].Rank <= 10) {
-					getButtons [0].SetActive (false);
-					getButtons [1].SetActive (false);
-					getButtons [2].SetActive (false);
 					getButtons [3].SetActive (true);
-					getButtons [4].SetActive (false);
-					getButtons [5].SetActive (false);
 				} else if (PlayerInfoModel.getInstance ().getRTLadderWeekPrizeList () [i].Rank >= 11 && PlayerInfoModel.getInstance ().getRTLadderWeekPrizeList () [i].Rank <= 50) {
-					getButtons [0].SetActive (false);
-					getButtons [1].SetActive (false);
-					getButtons [2].SetActive (false);
-					getButtons [3].SetActive (false);
 					getButtons [4].SetActive (true);
-					getButtons [5].SetActive (false);
 				} else {
-					getButtons [0].SetActive (false);
-					getButtons [1].SetActive (false);
-					getButtons [2].SetActive (false);
-					getButtons [3].SetActive (false);
-					getButtons [4].SetActive (false);
 					getButtons [5].SetActive (true);
 				}
 				

@@ -89,8 +89,8 @@ public class LoginView : BaseScript {
 			PlayerInfoModel.getInstance().setMyExperience((int)manager.UserInfo.Exp);
 			PlayerInfoModel.getInstance().setMyLevel(manager.UserInfo.Level);
 			PlayerInfoModel.getInstance().setMyVipLevel(manager.UserInfo.VipLevel);
-			PlayerInfoModel.getInstance().setHaveExp(PlayerInfoConfiginfo.LocalHaveExp);
-			PlayerInfoModel.getInstance().setSumExp(PlayerInfoConfiginfo.LocalSumExp);
+			PlayerInfoModel.getInstance().setHaveExp(manager.UserInfo.HaveExp);
+			PlayerInfoModel.getInstance().setSumExp(manager.UserInfo.SumExp);
 			ConfigHelper.ServerTimeTick=manager.UserInfo.ServerTimeTick;
 			ConfigHelper.TimeTickBad=Convert.ToInt32(ConfigHelper.ServerTimeTick.Subtract(DateTime.Now).TotalSeconds);
 			PlayerInfoModel.getInstance().setIsMysteriousPresent((int)manager.UserInfo.IsSendMysterious != 0);
@@ -141,8 +141,8 @@ public class LoginView : BaseScript {
 			PlayerInfoModel.getInstance().setMyExperience((int)manager.UserInfo.Exp);
 			PlayerInfoModel.getInstance().setMyLevel(manager.UserInfo.Level);
 			PlayerInfoModel.getInstance().setMyVipLevel(manager.UserInfo.VipLevel);
-			PlayerInfoModel.getInstance().setHaveExp(PlayerInfoConfiginfo.LocalHaveExp);
-			PlayerInfoModel.getInstance().setSumExp(PlayerInfoConfiginfo.LocalSumExp);
+			PlayerInfoModel.getInstance().setHaveExp(manager.UserInfo.HaveExp);
+			PlayerInfoModel.getInstance().setSumExp(manager.UserInfo.SumExp);
 			PlayerInfoModel.getInstance().setUserId(manager.UserInfo.UserId+string.Empty);
 			ConfigHelper.ServerTimeTick=manager.UserInfo.ServerTimeTick;
 			ConfigHelper.TimeTickBad=Convert.ToInt32(ConfigHelper.ServerTimeTick.Subtract(DateTime.Now).TotalSeconds);
