@@ -71,6 +71,16 @@ namespace UnityBall.Tests
         }
 
         [Fact]
+        public void RotationTweenTurnsTheObjectToTheGivenAngles()
+        {
+            Login();
+            var go = new GameObject("hand");
+            TweenRotation.Begin(go, 1f, new Vector3(0, 0, 90));
+            Run("wait 2");
+            Assert.InRange(go.transform.localEulerAngles.z, 89.9f, 90.1f);
+        }
+
+        [Fact]
         public void ProtobufDescriptorDescribesDateTimePartWithItsFourFields()
         {
             var message = ProtobufDebug.Descriptor.MessageTypes[0];

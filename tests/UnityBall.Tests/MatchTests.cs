@@ -101,6 +101,23 @@ namespace UnityBall.Tests
         }
 
         [Fact]
+        public void WinningAsiasLastStageMovesOnToOceaniasFirst()
+        {
+            Login();
+            var tour = JsonMapper.ToObject<GetTourInfoResponseList>(File.ReadAllText(Application.streamingAssetsPath + "/UserTourConfig.json"));
+            tour.CourseList[8].IsLock = true;   // 迪拜站 open, two rounds won
+            tour.CourseList[8].MarkSchedule = 2;
+            File.WriteAllText(Path.Combine(Data, "UserTourConfig.json"), JsonMapper.ToJson(tour));
+            Run("call PlayerInfoView.OnTourClick", "wait 1", "call TourGameView.OnClick yazhou dibai",
+                "call TourDetialView.OnChampionshipsClick", "wait 7", "call NetSound.OnTriggerEnter Player", "wait 42");
+            Assert.True(Script<MainGame>().sl.activeSelf);   // won the final
+            Assert.True(SavedTour.CourseList[8].IsPass);
+            Assert.True(SavedTour.CourseList[9].IsLock);     // 堪培拉站 opened
+            Assert.Equal(2, TourGameModel.getInstance().getIndexLevel());
+            Assert.Equal(0, TourGameModel.getInstance().getIndexMarkId());
+        }
+
+        [Fact]
         public void OvertimeOfferBoughtIsUnpaidAndTheMatchGoesOnToItsEnd()
         {
             StartTourMatch();
@@ -137,6 +154,25 @@ namespace UnityBall.Tests
             Assert.Equal("5", game.MyFenshu.text);
             Assert.Equal("100", game.cion1.text);
             Assert.Equal("10", game.scoreLabel.text);
+
+            Run("call MainGame.OnRequireDoubleExp", "wait 1");
+            Assert.Equal(60, Me.HaveExp);
+            Assert.Equal(60, SavedPlayer.LocalHaveExp);   // the doubled experience is saved too
+        }
+
+        [Fact]
+        public void SecondLadderMatchWithoutItsResultClosesItselfAfterItsWait()
+        {
+            Login();
+            Run("call PlayerInfoView.OnArenaClick", "wait 1", "call ArenaView.onStartMatchClick", "wait 55");
+            Assert.True(Script<MainGame>().sp.activeSelf);   // the first match's result
+            Run("call MainGame.OnBtnCloseView", "wait 1", "call PlayerInfoView.OnArenaClick", "wait 1", "call ArenaView.onStartMatchClick", "wait 3");
+            Assert.Equal(2, Application.loadedLevel);
+            Application.internetReachability = NetworkReachability.NotReachable;   // the connection is lost: no result comes
+            Run("wait 52");   // the end, then 10 s waiting for the result
+            Assert.Equal(2, Application.loadedLevel);   // closing waits its 2 s
+            Run("wait 3");
+            Assert.Equal(1, Application.loadedLevel);
         }
     }
 }

@@ -108,6 +108,7 @@ namespace UnityBall.Tests
             Run("call TourDetialView.OnChampionshipsClick", "wait 4");
             Assert.Equal("是否补满体力进行比赛？", MessageShown);
             Assert.Equal(1, Application.loadedLevel);
+            Assert.True(stage.spBtn1.enabled);   // the start button still works once stamina is bought
         }
     }
 }

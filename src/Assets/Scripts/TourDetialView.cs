@@ -87,6 +87,7 @@ public class TourDetialView : BaseScript
         {
             FileVector = www.text;
             LocalUserTour = JsonMapper.ToObject<GetTourInfoResponse>(FileVector);
+            BuyNumber = LocalUserTour.UserInfo.BuyNumber;
         }
     }
 
@@ -803,7 +804,6 @@ public class TourDetialView : BaseScript
                 {
                     textList[11].text = info1[3].WinName;
                 }
-                textList[11].text = textList[6].text;
                 textList[13].text = textList[11].text;
             }
             #endregion
@@ -992,7 +992,6 @@ public class TourDetialView : BaseScript
     {
 
 		
-		spBtn1.enabled = false;
         TourGameModel.getInstance().setIsOpenOvertime(true);
         List<UserTourcourseEntity> _list01 = TourGameModel.getInstance().getUserTourcourseEntityInfoList();
         print(_list01[TourGameModel.getInstance().getIsOver()].MarkSchedule + "    GetLocalPlayerInfo ");
@@ -1012,7 +1011,7 @@ public class TourDetialView : BaseScript
         }
         else
         {
-
+			spBtn1.enabled = false;
  			loading.SetActive(true);
              print(_list01[TourGameModel.getInstance().getIsOver()].MarkSchedule + "  MarkSchedule  " + TourGameModel.getInstance().getIndexMarkId());
             if (_list01[TourGameModel.getInstance().getIsOver()].MarkSchedule == 0 || _list01[TourGameModel.getInstance().getIsOver()].MarkSchedule > 3)
@@ -1216,7 +1215,7 @@ public class TourDetialView : BaseScript
                 newEntity.IsLock = info.CourseList[i].IsLock;
                 newEntity.IsPass = info.CourseList[i].IsPass;
                 newEntity.Levels = info.CourseList[i].Levels;
-                newEntity.MarkId = info.CourseList[i].Idx;
+                newEntity.MarkId = info.CourseList[i].MarkId;
                 newEntity.MarkSchedule = info.CourseList[i].MarkSchedule;
                 newEntity.ResetNumber = info.CourseList[i].ResetNumber;
                 newEntity.UpdateTime = info.CourseList[i].UpdateTime;
@@ -1627,7 +1626,6 @@ public class TourDetialView : BaseScript
         GetTourInfoResponseList newListGame = new GetTourInfoResponseList();
         newListGame.CourseList = newList;
 
-        BuyNumber = BuyNumber + 1;
         DateTime dt = System.DateTime.Now;
         UserTourEntityInfo newInfo = new UserTourEntityInfo();
         newInfo.BuyNumber = BuyNumber;

@@ -62,20 +62,8 @@ public class TweenRotation : UITweener
 	public static new TweenRotation Begin(GameObject go, float duration, Vector3 euler)
 	{
 		TweenRotation comp = UITweener.Begin<TweenRotation>(go, duration);
-		int n = int.Parse(Message.Instance.LeftTime);
-
-		if(n<9)
-		{
-		
-			comp.from = new Vector3(0, 0, 1);
-			comp.to = new Vector3(0, 0, -1);
-		}
-		else
-		{
-			GameLog.Log_print("45454");
-			comp.from = new Vector3(0, 0, -(n - 4));
-			comp.to = new Vector3(0, 0, (n));
-		}
+		comp.from = comp.value;
+		comp.to = euler;
 
 
 		if (duration <= 0f)

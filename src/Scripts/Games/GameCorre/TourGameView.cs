@@ -48,6 +48,7 @@ public class TourGameView : BaseScript
         {
             FileVector = www.text;
             aaGetTourInfoResponse = LitJson.JsonMapper.ToObject<GetTourInfoResponse>(FileVector);
+            BuyNumber = aaGetTourInfoResponse.UserInfo.BuyNumber;
         }
     }
 
@@ -1593,7 +1594,7 @@ public class TourGameView : BaseScript
                 ch.IsLock = info.CourseList[i].IsLock;
                 ch.IsPass = info.CourseList[i].IsPass;
                 ch.Levels = info.CourseList[i].Levels;
-                ch.MarkId = info.CourseList[i].Idx;
+                ch.MarkId = info.CourseList[i].MarkId;
                 ch.MarkSchedule = info.CourseList[i].MarkSchedule;
                 ch.ResetNumber = info.CourseList[i].ResetNumber;
                 ch.UpdateTime = info.CourseList[i].UpdateTime;

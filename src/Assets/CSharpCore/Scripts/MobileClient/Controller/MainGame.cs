@@ -335,12 +335,15 @@ public class MainGame : BaseScript
                     ball = cloneAi8;
                     break;
                 default:
-                    ball = clone1;
+                    ball = cloneAi1;
                     break;
             }
         }
 
         IsEnd = false;
+        onlyEnd = true;
+        onlyEndTime = 0f;
+        endTimePvp = 100000000000;
 
         sp.SetActive(false);
 
@@ -1248,7 +1251,7 @@ public class MainGame : BaseScript
 
         if (tour.CourseList[TourGameModel.getInstance().getIsOver()].MarkSchedule == 3)
         {
-            if (TourGameModel.getInstance().getIndexMarkId() != 9 || TourGameModel.getInstance().getIndexLevel() <= 1)
+            if (TourGameModel.getInstance().getIndexLevel() == tour.CourseList[TourGameModel.getInstance().getIsOver()].Levels)
             {
                 TourGameModel.getInstance().setIndexMarkId(TourGameModel.getInstance().getIndexMarkId() - 1);
             }
@@ -1365,6 +1368,7 @@ public class MainGame : BaseScript
         ActivityModel.getInstance().setActivityIsResult(false);
         endTimePvp = 100000000000;
         timeClose = false;
+        yield return new WaitForSeconds(waitTime);
         isCanBallAI = true;
         isCanBall = true;
         isOnClick = true;
@@ -2447,11 +2451,7 @@ public class MainGame : BaseScript
             playerinfo.LocalHaveExp = PlayerInfoModel.getInstance().getHaveExp();
             playerinfo.LocalStrengLeft = TourGameModel.getInstance().getSurplusChallengeStrengLetf();
             string result = JsonMapper.ToJson(playerinfo);
-            if (isWriteFile)
-            {
-                ConfigHelper.CreatFile(ConfigHelper._xmlPath, "PlayerInfoConfig.json", result);
-                isWriteFile = false;
-            }
+            ConfigHelper.CreatFile(ConfigHelper._xmlPath, "PlayerInfoConfig.json", result);
             XMLRAndW.getInstance().UpdateVersionPlayerInfoXml("1");
             LoginHandlerModel.getInstance().setPlayerInfoId("1");
             Message.Instance.ShowMessage(Ui, "是否获取双倍经验",
