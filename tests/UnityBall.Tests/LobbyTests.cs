@@ -1,5 +1,7 @@
+using System;
 using System.IO;
 using System.Linq;
+using UnityBallHost;
 using UnityEngine;
 using Xunit;
 
@@ -12,13 +14,13 @@ namespace UnityBall.Tests
         string[] StaminaSprites => new[] { View.spTili1, View.spTili2, View.spTili3, View.spTili4, View.spTili5 }.Select(s => s.spriteName).ToArray();
 
         /// <summary>What a previous run left: the user record (stamina time stamp, seconds ago) and the local player file.</summary>
-        void PreviousRun(int secondsAgo, int stamina)
+        void PreviousRun(int secondsAgo, int stamina, int level = 1, int haveExp = 0, string localFile = "")
         {
-            long stamp = ConfigHelper.GetTimeIntStamp() - secondsAgo;
-            File.WriteAllText(Path.Combine(Data, "User.xml"), "<data><user><PlayerName /><Tourist /><isLocalPlayerInfoFile /><isLocalUserTourFile />"
+            long stamp = DateTimeOffset.UtcNow.ToUnixTimeSeconds() - secondsAgo;
+            File.WriteAllText(Path.Combine(Data, "User.xml"), "<data><user><PlayerName /><Tourist /><isLocalPlayerInfoFile>" + localFile + "</isLocalPlayerInfoFile><isLocalUserTourFile />"
                 + "<isLocalStrengthLeftTime>" + stamp + "</isLocalStrengthLeftTime><isLeftTime /></user></data>");
             File.WriteAllText(Path.Combine(Data, "PlayerInfoConfig.json"),
-                "{\"LocalCoin\":1000,\"LocalSumExp\":100,\"LocalHaveExp\":0,\"LocalLevel\":1,\"LocalStrengLeft\":" + stamina + "}");
+                "{\"LocalCoin\":1000,\"LocalSumExp\":100,\"LocalHaveExp\":" + haveExp + ",\"LocalLevel\":" + level + ",\"LocalStrengLeft\":" + stamina + "}");
         }
 
         [Fact]
@@ -98,13 +100,31 @@ namespace UnityBall.Tests
         }
 
         [Theory]
-        [InlineData(100, 2, 2)]
-        [InlineData(2000, 1, 5)]
-        public void StaminaRegenerationNeedsThreeMinutesAndStopsAtFive(int secondsAgo, int stamina, int expected)
+        [InlineData(100, 2, 2, null)]
+        [InlineData(2000, 1, 5, null)]
+        [InlineData(400, 2, 4, "Asia/Shanghai")]   // the record holds Unix time, whatever the device's time zone
+        public void StaminaRegenerationNeedsThreeMinutesAndStopsAtFive(int secondsAgo, int stamina, int expected, string timeZone)
         {
-            PreviousRun(secondsAgo, stamina);
-            Login();
-            Assert.Equal(expected, TourGameModel.getInstance().getSurplusChallengeStrengLetf());
+            string zone = Environment.GetEnvironmentVariable("TZ");
+            if (timeZone != null) { Environment.SetEnvironmentVariable("TZ", timeZone); TimeZoneInfo.ClearCachedData(); }
+            try
+            {
+                PreviousRun(secondsAgo, stamina);
+                Login();
+                Assert.Equal(expected, TourGameModel.getInstance().getSurplusChallengeStrengLetf());
+            }
+            finally { Environment.SetEnvironmentVariable("TZ", zone); TimeZoneInfo.ClearCachedData(); }
+        }
+
+        [Fact]
+        public void AnOfflineStartRestoresTheSavedLevelAndExperience()
+        {
+            PreviousRun(0, 5, level: 3, haveExp: 50, localFile: "1");
+            Application.internetReachability = NetworkReachability.NotReachable;
+            Host.Start();
+            Run("call LoginView.OnLoginClick", "wait 1");
+            Assert.Equal("LV:3", View.playerlevel.text);
+            Assert.Contains("\"LocalHaveExp\":50,\"LocalLevel\":3,", DataFile("PlayerInfoConfig.json"));
         }
 
         [Theory]

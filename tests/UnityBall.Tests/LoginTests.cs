@@ -48,6 +48,8 @@ namespace UnityBall.Tests
             Run("call LoginView.OnLoginClick");
             Assert.Equal(1, Application.loadedLevel);
             Assert.Empty(Server.State.Users);
+            Assert.Null(GameObject.Find("LoadGame(Clone)"));   // the lobby's ball request fails as a network failure
+            Assert.Equal("网络连接失败", MessageShown);
         }
 
         [Fact]

@@ -56,6 +56,16 @@ namespace UnityBall.Tests
         }
 
         [Fact]
+        public void ANameSetOfflineIsRecordedInTheModelAsInUserXml()
+        {
+            Login();
+            Application.internetReachability = NetworkReachability.NotReachable;
+            Run("set PlayerInfoView.playerNameSectName.value 小明", "call PlayerInfoView.onReqNameClick", "wait 1");
+            Assert.Equal("1", XDocument.Load(Path.Combine(Data, "User.xml")).Root.Element("user").Element("Tourist").Value);
+            Assert.Equal("1", LoginHandlerModel.getInstance().getTouristId());
+        }
+
+        [Fact]
         public void ANameWithABannedWordIsRefused()
         {
             Login();

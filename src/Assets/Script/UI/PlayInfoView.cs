@@ -160,6 +160,9 @@ public class PlayerInfoView : BaseScript
             PlayerInfoConfig _listExp = LitJson.JsonMapper.ToObject<PlayerInfoConfig>(FileVectorinfo);
             PlayerInfoConfiginfo = _listExp;
             PlayerInfoModel.getInstance().setMyCoin(PlayerInfoConfiginfo.LocalCoin);
+            PlayerInfoModel.getInstance().setMyLevel(PlayerInfoConfiginfo.LocalLevel);
+            PlayerInfoModel.getInstance().setSumExp(PlayerInfoConfiginfo.LocalSumExp);
+            PlayerInfoModel.getInstance().setHaveExp(PlayerInfoConfiginfo.LocalHaveExp);
             print("----1");
             TourGameModel.getInstance().setSurplusChallengeStrengLetf(PlayerInfoConfiginfo.LocalStrengLeft);
             onNoNetWorkMessage();

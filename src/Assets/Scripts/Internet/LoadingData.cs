@@ -17,9 +17,9 @@ namespace Assets.Scripts.Script.Internet
 		private string[] _files2 = new string[2];
 		private bool _ischeck = true;
 		private string _sessionData = string.Empty;
-		private int _sHeight = Screen.height;
+		private int _sHeight;
 		private DateTime _startTime;
-		private int _sweight = Screen.width;
+		private int _sweight;
 
 		private List<string> _models = new List<string>();
 
@@ -31,6 +31,12 @@ namespace Assets.Scripts.Script.Internet
 		{
 			get { return _instance; }
 			set { _instance = value; }
+		}
+
+		void Awake()
+		{
+			_sHeight = Screen.height;
+			_sweight = Screen.width;
 		}
 	}
 }

@@ -280,7 +280,7 @@ public class XMLRAndW : BaseScript
                 if (xm.Name == "Tourist")
                 {
                     xm.InnerText = Tourist;
-                    LoginHandlerModel.getInstance().setUserTourId(Tourist);
+                    LoginHandlerModel.getInstance().setTouristId(Tourist);
                 }
             }
 

@@ -74,8 +74,8 @@ public static class ConfigHelper
     {
         string value = enumValue.ToString();
         FieldInfo field = enumValue.GetType().GetField(value);
-        object[] objs = field.GetCustomAttributes(typeof(DescriptionAttribute), false);    //获取描述属性
-        if (objs == null || objs.Length == 0)    //当描述属性没有时，直接返回名称
+        object[] objs = field == null ? null : field.GetCustomAttributes(typeof(DescriptionAttribute), false);    //获取描述属性
+        if (objs == null || objs.Length == 0)    //当成员或描述属性没有时，直接返回名称
             return value;
         DescriptionAttribute descriptionAttribute = (DescriptionAttribute)objs[0];
         return descriptionAttribute.Description;
@@ -273,7 +273,7 @@ public static class ConfigHelper
 
     public static string GetTimeStamp()
     {
-        TimeSpan ts = DateTime.Now - new DateTime(1970, 1, 1, 0, 0, 0, 0);
+        TimeSpan ts = DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0);
         return Convert.ToInt64(ts.TotalSeconds).ToString();
     }
 
@@ -282,7 +282,7 @@ public static class ConfigHelper
     /// </summary>
     public static long GetTimeIntStamp()
     {
-        TimeSpan ts = DateTime.Now - new DateTime(1970, 1, 1, 0, 0, 0, 0);
+        TimeSpan ts = DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0);
         return Convert.ToInt64(ts.TotalSeconds);
     }
 }

@@ -19,6 +19,8 @@ public class BaseScript : MonoBehaviour
 
         if (Application.internetReachability == NetworkReachability.NotReachable)
         {
+            Message.Instance.HideLoad();
+            RequestFail((int)MessageCode.MSGE_NETWORK_ERROR);
             return;
         }
         else if (Application.internetReachability == NetworkReachability.ReachableViaCarrierDataNetwork)
