@@ -6,6 +6,7 @@ using Entity.Response;
 using Game.Utils;
 using Ps;
 using System.IO;
+using System.Net;
 using System.Threading;
 
 
@@ -25,16 +26,20 @@ public static class Versions
     static void DownAsset(object file)
     {
         XmlVersions item = (XmlVersions)file;
-        WWW w = new WWW(ConfigHelper.WWWGetPath + item.ZipPatch);
-        if (w.isDone && string.IsNullOrEmpty(w.error))
+        try
         {
-            File.WriteAllBytes(patch + item.FileName, w.bytes);
+            // 下载线程里不能用 WWW（只能在主线程），用 WebClient 同步下载完再写文件
+            using (WebClient w = new WebClient())
+                File.WriteAllBytes(patch + item.FileName, w.DownloadData(ConfigHelper.WWWGetPath + item.ZipPatch));
             if (item.FileName == "GameMenuRoot.assetbundle")
                 ConfigHelper.File1IsEnd = true;
             if (item.FileName == "GameMenuScene.assetbundle")
                 ConfigHelper.File2IsEnd = true;
             if (item.FileName == "GameMenuLight.assetbundle")
                 ConfigHelper.File3IsEnd = true;
+        }
+        catch (WebException)
+        {
         }
     }
 }
