@@ -22,11 +22,6 @@ public class Message
     private GameObject _messageBox;
     private GameObject _load;
 
-    /// <summary>
-    /// 剩余时间（秒，文本）
-    /// </summary>
-    public string LeftTime = "0";
-
     public void ShowMessage(GameObject ui, string msg, EnumMessageButtons buttons = EnumMessageButtons.OK, EventDelegate.Callback ok = null, EventDelegate.Callback cancel = null)
     {
         _messageBox = Open(_messageBox, ConfigHelper._messageBoxPre, ui);
