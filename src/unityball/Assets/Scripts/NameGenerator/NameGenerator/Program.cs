@@ -6,16 +6,16 @@ namespace NameGenerator
     {
         static void Main(string[] args)
         {
-            List<string> list1 = NameHelper.GetNames(true, 100);
-            List<string> list2 = NameHelper.GetNames(false, 100);
+            List<string> maleNames = NameHelper.GetNames(true, 100);
+            List<string> femaleNames = NameHelper.GetNames(false, 100);
             Console.WriteLine("100个男性名字\n");
-            foreach (string str in list1)
+            foreach (string str in maleNames)
             {
                 Console.Write("{0}\t", str);             
             }
 
             Console.WriteLine("\n100个女性名字\n");
-            foreach (string str in list2)
+            foreach (string str in femaleNames)
             {
                 Console.Write("{0}\t", str);
             }
