@@ -45,7 +45,7 @@ public class CommonView : BaseScript {
 			this.gameObject.SetActive(false);
 			string content = "兑换成功,获得" + info.Gold + "金币";
 			Message.Instance.ShowMessage (Ui, content, null, null);
-			PlayerInfoModel.getInstance().setMyCoin((int)info.SumGold);
+			PlayerInfoModel.getInstance().setMyCoin(info.SumGold);
 			player.SendMessage("OnShowCoin");
 		}
 	}

@@ -85,25 +85,25 @@ public class LoginView : BaseScript {
 	void getUserFreeInfo(GetUserInfoResponse manager){
 		if(manager.Code==0){
 			PlayerInfoModel.getInstance().setPlayerName(manager.UserInfo.Name);
-			PlayerInfoModel.getInstance().setMyCoin((int)manager.UserInfo.Coin);
-			PlayerInfoModel.getInstance().setMyExperience((int)manager.UserInfo.Exp);
+			PlayerInfoModel.getInstance().setMyCoin(manager.UserInfo.Coin);
+			PlayerInfoModel.getInstance().setMyExperience(manager.UserInfo.Exp);
 			PlayerInfoModel.getInstance().setMyLevel(manager.UserInfo.Level);
 			PlayerInfoModel.getInstance().setMyVipLevel(manager.UserInfo.VipLevel);
 			PlayerInfoModel.getInstance().setHaveExp(manager.UserInfo.HaveExp);
 			PlayerInfoModel.getInstance().setSumExp(manager.UserInfo.SumExp);
 			ConfigHelper.ServerTimeTick=manager.UserInfo.ServerTimeTick;
 			ConfigHelper.TimeTickBad=Convert.ToInt32(ConfigHelper.ServerTimeTick.Subtract(DateTime.Now).TotalSeconds);
-			PlayerInfoModel.getInstance().setIsMysteriousPresent((int)manager.UserInfo.IsSendMysterious != 0);
-			PlayerInfoModel.getInstance().setIsNewPresent((int)manager.UserInfo.IsSendNew != 0);
-			PlayerInfoModel.getInstance().setIsDouble3((int)manager.UserInfo.IsDouble3 != 0);
-			PlayerInfoModel.getInstance().setIsDouble4((int)manager.UserInfo.IsDouble4 != 0);
-			PlayerInfoModel.getInstance().setIsDouble5((int)manager.UserInfo.IsDouble5 != 0);
+			PlayerInfoModel.getInstance().setIsMysteriousPresent(manager.UserInfo.IsSendMysterious != 0);
+			PlayerInfoModel.getInstance().setIsNewPresent(manager.UserInfo.IsSendNew != 0);
+			PlayerInfoModel.getInstance().setIsDouble3(manager.UserInfo.IsDouble3 != 0);
+			PlayerInfoModel.getInstance().setIsDouble4(manager.UserInfo.IsDouble4 != 0);
+			PlayerInfoModel.getInstance().setIsDouble5(manager.UserInfo.IsDouble5 != 0);
 			PlayerInfoModel.getInstance().setUserId(manager.UserInfo.UserId+string.Empty);
 			TourGameModel.getInstance().setDownTime(0);
 			
 			PlayerInfoConfig info = new PlayerInfoConfig ();
 			info.LocalCoin = manager.UserInfo.Coin;
-			info.LocalLevel = (int)manager.UserInfo.Level;
+			info.LocalLevel = manager.UserInfo.Level;
 			info.LocalSumExp = manager.UserInfo.SumExp;
 			info.LocalHaveExp = manager.UserInfo.HaveExp;
 			info.LocalStrengLeft= PlayerInfoConfiginfo.LocalStrengLeft;
@@ -137,8 +137,8 @@ public class LoginView : BaseScript {
 		}else if(manager.Code==0){
 			print(manager.UserInfo.Name+"   name ");
 			PlayerInfoModel.getInstance().setPlayerName(manager.UserInfo.Name);
-			PlayerInfoModel.getInstance().setMyCoin((int)manager.UserInfo.Coin);
-			PlayerInfoModel.getInstance().setMyExperience((int)manager.UserInfo.Exp);
+			PlayerInfoModel.getInstance().setMyCoin(manager.UserInfo.Coin);
+			PlayerInfoModel.getInstance().setMyExperience(manager.UserInfo.Exp);
 			PlayerInfoModel.getInstance().setMyLevel(manager.UserInfo.Level);
 			PlayerInfoModel.getInstance().setMyVipLevel(manager.UserInfo.VipLevel);
 			PlayerInfoModel.getInstance().setHaveExp(manager.UserInfo.HaveExp);
@@ -146,14 +146,14 @@ public class LoginView : BaseScript {
 			PlayerInfoModel.getInstance().setUserId(manager.UserInfo.UserId+string.Empty);
 			ConfigHelper.ServerTimeTick=manager.UserInfo.ServerTimeTick;
 			ConfigHelper.TimeTickBad=Convert.ToInt32(ConfigHelper.ServerTimeTick.Subtract(DateTime.Now).TotalSeconds);
-			PlayerInfoModel.getInstance().setIsMysteriousPresent((int)manager.UserInfo.IsSendMysterious != 0);
-			PlayerInfoModel.getInstance().setIsNewPresent((int)manager.UserInfo.IsSendNew != 0);
-			PlayerInfoModel.getInstance().setIsDouble3((int)manager.UserInfo.IsDouble3 != 0);
-			PlayerInfoModel.getInstance().setIsDouble4((int)manager.UserInfo.IsDouble4 != 0);
-			PlayerInfoModel.getInstance().setIsDouble5((int)manager.UserInfo.IsDouble5 != 0);
+			PlayerInfoModel.getInstance().setIsMysteriousPresent(manager.UserInfo.IsSendMysterious != 0);
+			PlayerInfoModel.getInstance().setIsNewPresent(manager.UserInfo.IsSendNew != 0);
+			PlayerInfoModel.getInstance().setIsDouble3(manager.UserInfo.IsDouble3 != 0);
+			PlayerInfoModel.getInstance().setIsDouble4(manager.UserInfo.IsDouble4 != 0);
+			PlayerInfoModel.getInstance().setIsDouble5(manager.UserInfo.IsDouble5 != 0);
 			PlayerInfoConfig info = new PlayerInfoConfig ();
 			info.LocalCoin = manager.UserInfo.Coin;
-			info.LocalLevel = (int)manager.UserInfo.Level;
+			info.LocalLevel = manager.UserInfo.Level;
 			info.LocalSumExp = manager.UserInfo.SumExp;
 			info.LocalHaveExp = manager.UserInfo.HaveExp;
 			info.LocalStrengLeft= PlayerInfoConfiginfo.LocalStrengLeft;
