@@ -39,8 +39,7 @@ public class LoginView : BaseScript {
 		if (string.IsNullOrEmpty (www.error)) {
 			FileVectorinfo = www.text;
 		}
-		PlayerInfoConfig _listExp = LitJson.JsonMapper.ToObject<PlayerInfoConfig> (FileVectorinfo);
-		PlayerInfoConfiginfo = _listExp;
+		PlayerInfoConfiginfo = LitJson.JsonMapper.ToObject<PlayerInfoConfig> (FileVectorinfo);
 	}
 	IEnumerator destoryLizi(float waitTime){
 		yield return  new WaitForSeconds(waitTime);
