@@ -153,20 +153,20 @@ public class XMLRAndW : BaseScript
             XmlElement elmRoot = xmlDoc.CreateElement("data");
             xmlDoc.AppendChild(elmRoot);
 
-            XmlElement elmNode2 = xmlDoc.CreateElement("user");
-            elmRoot.AppendChild(elmNode2);
-            XmlElement elmSubNode2 = xmlDoc.CreateElement("PlayerName");
-            elmNode2.AppendChild(elmSubNode2);
-            XmlElement elmSubNode4 = xmlDoc.CreateElement("Tourist");
-            elmNode2.AppendChild(elmSubNode4);
-            XmlElement elmSubNode5 = xmlDoc.CreateElement("isLocalPlayerInfoFile");
-            elmNode2.AppendChild(elmSubNode5);
-            XmlElement elmSubNode6 = xmlDoc.CreateElement("isLocalUserTourFile");
-            elmNode2.AppendChild(elmSubNode6);
-            XmlElement elmSubNode8 = xmlDoc.CreateElement("isLocalStrengthLeftTime");
-            elmNode2.AppendChild(elmSubNode8);
-            XmlElement elmSubNode9 = xmlDoc.CreateElement("isLeftTime");
-            elmNode2.AppendChild(elmSubNode9);
+            XmlElement elmUser = xmlDoc.CreateElement("user");
+            elmRoot.AppendChild(elmUser);
+            XmlElement elmPlayerName = xmlDoc.CreateElement("PlayerName");
+            elmUser.AppendChild(elmPlayerName);
+            XmlElement elmTourist = xmlDoc.CreateElement("Tourist");
+            elmUser.AppendChild(elmTourist);
+            XmlElement elmPlayerInfoFile = xmlDoc.CreateElement("isLocalPlayerInfoFile");
+            elmUser.AppendChild(elmPlayerInfoFile);
+            XmlElement elmUserTourFile = xmlDoc.CreateElement("isLocalUserTourFile");
+            elmUser.AppendChild(elmUserTourFile);
+            XmlElement elmStrengthLeftTime = xmlDoc.CreateElement("isLocalStrengthLeftTime");
+            elmUser.AppendChild(elmStrengthLeftTime);
+            XmlElement elmLeftTime = xmlDoc.CreateElement("isLeftTime");
+            elmUser.AppendChild(elmLeftTime);
             xmlDoc.Save(_xmlPath);
             Debug.Log("xml creat success!");
         }
