@@ -130,12 +130,12 @@ public class XMLRAndW : BaseScript
     public void CreateModelFile(string path, byte[] info, int length)
     {
         Stream sw;
-        FileInfo t = new FileInfo(path);
-        if (t.Exists)
+        FileInfo file = new FileInfo(path);
+        if (file.Exists)
         {
             File.Delete(path);
         }
-        sw = t.Create();
+        sw = file.Create();
         sw.Write(info, 0, length);
         sw.Close();
         sw.Dispose();
