@@ -119,7 +119,6 @@ public class XMLRAndW : BaseScript
         {
             byte[] model = w.bytes;
             int length = model.Length;
-            AssetBundle bundle = w.assetBundle;
             yield return Instantiate(w.assetBundle.mainAsset);
             Destroy(uiRoot);
             w.assetBundle.Unload(false);
@@ -394,8 +393,6 @@ public class XMLRAndW : BaseScript
         yield return download;
         if (download.assetBundle != null && download.assetBundle.mainAsset != null)
         {
-            AssetBundle bundle = download.assetBundle;
-
             yield return Instantiate(download.assetBundle.mainAsset);
             Destroy(uiRoot);
             download.assetBundle.Unload(false);
