@@ -301,14 +301,14 @@ public class ArenaView : BaseScript
 				return;
 			}
 			CancelInvoke ("onVokeRepeat");
-			int count = poll.MatchList.Count - 1;
-			PlayerInfoModel.getInstance().setMessageType(poll.MatchList[count].MatchType);
-			matchId = poll.MatchList[count].MatchId;
+			int index = poll.MatchList.Count - 1;
+			PlayerInfoModel.getInstance().setMessageType(poll.MatchList[index].MatchType);
+			matchId = poll.MatchList[index].MatchId;
 			RequestParameter param = new RequestParameter();
 			param.Add("m", matchId);
-			PlayerInfoModel.getInstance().setRivalIsBot(poll.MatchList[count].RivalIsBot);
-			PlayerInfoModel.getInstance().setRivalId(poll.MatchList[count].RivalId+string.Empty);
-			PlayerInfoModel.getInstance ().setUserId (poll.MatchList[count].UserId+string.Empty);
+			PlayerInfoModel.getInstance().setRivalIsBot(poll.MatchList[index].RivalIsBot);
+			PlayerInfoModel.getInstance().setRivalId(poll.MatchList[index].RivalId+string.Empty);
+			PlayerInfoModel.getInstance ().setUserId (poll.MatchList[index].UserId+string.Empty);
 			PlayerInfoModel.getInstance().setCurrentMatchId(matchId);
 			RequestCookie<GetMatchInfoResponse>(RequestHelper.BuildRequestUrl("Match", "f", param), GetMatchInfo, false, true);
 		}
