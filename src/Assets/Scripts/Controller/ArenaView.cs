@@ -122,29 +122,29 @@ public class ArenaView : BaseScript
 	/// <summary>
 	/// 获取周总排行榜
 	/// </summary>
-	/// <param name="list">List.</param>
-	private void GetWeekRank(LadderRankResponse list)
+	/// <param name="response">Response.</param>
+	private void GetWeekRank(LadderRankResponse response)
 	{
-		if (list.Code == (int)RTCode.SUCCESS)
+		if (response.Code == (int)RTCode.SUCCESS)
 		{
 			List<LadderWeekRankEntity> ladderWeekRankEList = new List<LadderWeekRankEntity>();
-			if(list.List == null)
+			if(response.List == null)
 			{
 				return;
 			}
-			for (int i = 0; i < list.List.Count; i++) 
+			for (int i = 0; i < response.List.Count; i++) 
 			{
 				LadderWeekRankEntity ladderWeekRankE = new LadderWeekRankEntity();
-				ladderWeekRankE.Name = list.List[i].Name;
-				ladderWeekRankE.Rank = list.List [i].Rank;
-				ladderWeekRankE.Score = list.List [i].Score;
-				ladderWeekRankE.WinRate = list.List [i].WinRate;
+				ladderWeekRankE.Name = response.List[i].Name;
+				ladderWeekRankE.Rank = response.List [i].Rank;
+				ladderWeekRankE.Score = response.List [i].Score;
+				ladderWeekRankE.WinRate = response.List [i].WinRate;
 				ladderWeekRankEList.Add (ladderWeekRankE);
 			}
 			PlayerInfoModel.getInstance().setLadderWeekRankEList(ladderWeekRankEList);
-			PlayerInfoModel.getInstance().setMySelfWeekRank(list.MyRank.Rank);
-			PlayerInfoModel.getInstance().setMyWinWeekRate(list.MyRank.WinRate);
-			PlayerInfoModel.getInstance().setMyArenaWeekScore(list.MyRank.Score);
+			PlayerInfoModel.getInstance().setMySelfWeekRank(response.MyRank.Rank);
+			PlayerInfoModel.getInstance().setMyWinWeekRate(response.MyRank.WinRate);
+			PlayerInfoModel.getInstance().setMyArenaWeekScore(response.MyRank.Score);
 			spRank1.SetActive(false);
 			spRank2.SetActive(true);
 			onMySelfRankInfo();
