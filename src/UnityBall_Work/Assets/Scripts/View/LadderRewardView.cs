@@ -77,9 +77,9 @@ public class LadderRewardView : BaseScript {
 	public void onCloseClick(){
 		this.gameObject.SetActive(false);
 	}
-	public void onRequireReward(GameObject Level){
+	public void onRequireReward(GameObject button){
 		int index = 0;
-		switch (Level.name) {
+		switch (button.name) {
 		case "get1":
 			index=0;
 			break;
