@@ -19,7 +19,7 @@ namespace Assets.Scripts.Script.Internet
 		private string _sessionData = string.Empty;
 		private int _sHeight;
 		private DateTime _startTime;
-		private int _sweight;
+		private int _sWidth;
 
 		private List<string> _models = new List<string>();
 
@@ -36,7 +36,7 @@ namespace Assets.Scripts.Script.Internet
 		void Awake()
 		{
 			_sHeight = Screen.height;
-			_sweight = Screen.width;
+			_sWidth = Screen.width;
 		}
 	}
 }
