@@ -193,7 +193,7 @@ public class BasketballInfoView : BaseScript
 		for(int i = 1; i <= totalShow; i++) 
 		{
 			GameObject ball = balls[i-1];
-			if(!!ball)
+			if(ball)
 			{
 				ball.SetActive(false);
 			}
