@@ -2,10 +2,10 @@ using System;
 using UnityEngine;
 
 [Serializable]
-public class Syvenex_LoopItemObject {
+public class LoopItemObject {
     public UIWidget widget;
     public int dataIndex = -1;
 }
 
-public class Syvenex_LoopItemData {
+public class LoopItemData {
 }
