@@ -47,9 +47,9 @@ public class PlayerInfoView : BaseScript
     public GameObject mySterious;
     public GameObject newPresentOb;
     public GameObject newPresentOb2;
-    private GameObject ob1;
-    private GameObject ob2;
-    private GameObject ob3;
+    private GameObject firstParticleOb;
+    private GameObject secondParticleOb;
+    private GameObject planeOb;
     private PlayerInfoConfig PlayerInfoConfiginfo;//本地金币等级配置
     public GameObject playerNameSect;
     public UIInput playerNameSectName;
@@ -132,13 +132,13 @@ public class PlayerInfoView : BaseScript
             progressbar.value = (float)PlayerInfoModel.getInstance().getHaveExp() / _listExp.List[PlayerInfoModel.getInstance().getMyLevel()].Exp;
             if (PlayerInfoConfiginfo != null)
             {
-                PlayerInfoConfig _list = new PlayerInfoConfig();
-                _list.LocalCoin = PlayerInfoModel.getInstance().getMyCoin();
-                _list.LocalLevel = PlayerInfoModel.getInstance().getMyLevel();
-                _list.LocalSumExp = _listExp.List[PlayerInfoModel.getInstance().getMyLevel()].Exp;
-                _list.LocalHaveExp = PlayerInfoModel.getInstance().getHaveExp();
-                _list.LocalStrengLeft = TourGameModel.getInstance().getSurplusChallengeStrengLetf();
-                string str = LitJson.JsonMapper.ToJson(_list);
+                PlayerInfoConfig playerinfo = new PlayerInfoConfig();
+                playerinfo.LocalCoin = PlayerInfoModel.getInstance().getMyCoin();
+                playerinfo.LocalLevel = PlayerInfoModel.getInstance().getMyLevel();
+                playerinfo.LocalSumExp = _listExp.List[PlayerInfoModel.getInstance().getMyLevel()].Exp;
+                playerinfo.LocalHaveExp = PlayerInfoModel.getInstance().getHaveExp();
+                playerinfo.LocalStrengLeft = TourGameModel.getInstance().getSurplusChallengeStrengLetf();
+                string str = LitJson.JsonMapper.ToJson(playerinfo);
 
                 ConfigHelper.CreatFile(ConfigHelper._xmlPath, "PlayerInfoConfig.json", str);
                 XMLRAndW.getInstance().UpdateVersionPlayerInfoXml("1");
@@ -326,15 +326,15 @@ public class PlayerInfoView : BaseScript
     IEnumerator writeXmlLeftStrengthIEnumerator(float waitTime)
     {
         yield return new WaitForSeconds(waitTime);
-        PlayerInfoConfig _list = new PlayerInfoConfig();
-        _list.LocalCoin = PlayerInfoModel.getInstance().getMyCoin();
-        _list.LocalLevel = PlayerInfoModel.getInstance().getMyLevel();
-        _list.LocalSumExp = PlayerInfoModel.getInstance().getSumExp();
-        _list.LocalHaveExp = PlayerInfoModel.getInstance().getHaveExp();
-        _list.LocalStrengLeft = TourGameModel.getInstance().getSurplusChallengeStrengLetf();
-        string str = LitJson.JsonMapper.ToJson(_list);
+        PlayerInfoConfig playerinfo = new PlayerInfoConfig();
+        playerinfo.LocalCoin = PlayerInfoModel.getInstance().getMyCoin();
+        playerinfo.LocalLevel = PlayerInfoModel.getInstance().getMyLevel();
+        playerinfo.LocalSumExp = PlayerInfoModel.getInstance().getSumExp();
+        playerinfo.LocalHaveExp = PlayerInfoModel.getInstance().getHaveExp();
+        playerinfo.LocalStrengLeft = TourGameModel.getInstance().getSurplusChallengeStrengLetf();
+        string str = LitJson.JsonMapper.ToJson(playerinfo);
         ConfigHelper.CreatFile(ConfigHelper._xmlPath, "PlayerInfoConfig.json", str);
-        print("更新体力到文件里面去了" + _list.LocalStrengLeft);
+        print("更新体力到文件里面去了" + playerinfo.LocalStrengLeft);
     }
     IEnumerator ReadFileList(string path)
     {
@@ -406,10 +406,10 @@ public class PlayerInfoView : BaseScript
                 SetPlayerName();
                 playerNameSect.SetActive(false);
                 XMLRAndW.getInstance().UpdateRegXml("1");
-                RequestParameter parameter1 = new RequestParameter();
-                parameter1.Add("n", System.Uri.EscapeUriString(PlayerInfoModel.getInstance().getPlayerName()));
-                string Url1 = RequestHelper.BuildRequestUrl("User", "s", parameter1);
-                RequestCookie<RTBase>(Url1, GetManagerCallback, false, true);
+                RequestParameter parameter = new RequestParameter();
+                parameter.Add("n", System.Uri.EscapeUriString(PlayerInfoModel.getInstance().getPlayerName()));
+                string Url = RequestHelper.BuildRequestUrl("User", "s", parameter);
+                RequestCookie<RTBase>(Url, GetManagerCallback, false, true);
             }
             else
             {
@@ -436,14 +436,14 @@ public class PlayerInfoView : BaseScript
         if (UserTourEntity.getInstance().Levels != 0 && UserTourEntity.getInstance().MarkId != 0 && TourGameModel.getInstance().getGameType() == 1)
         {
         }
-        ob1 = GameObject.Find("Particle System");
-        ob2 = GameObject.Find("Particle System1");
-        ob3 = GameObject.Find("Plane001");
-        if (ob1 && ob2 && ob3)
+        firstParticleOb = GameObject.Find("Particle System");
+        secondParticleOb = GameObject.Find("Particle System1");
+        planeOb = GameObject.Find("Plane001");
+        if (firstParticleOb && secondParticleOb && planeOb)
         {
-            ob1.SetActive(false);
-            ob2.SetActive(false);
-            ob3.SetActive(false);
+            firstParticleOb.SetActive(false);
+            secondParticleOb.SetActive(false);
+            planeOb.SetActive(false);
         }
         _lastClickButton = matchBtn;
         _lastClickButton.Selected(true);
@@ -479,9 +479,9 @@ public class PlayerInfoView : BaseScript
             TourGameModel.getInstance().setRecoverEndTime(info.RecoverEndTime);
 
             TourGameModel.getInstance().setSurplusChallengeStrengLetf(info.ChallengeNumber);
-            System.DateTime r = TourGameModel.getInstance().getRecoverEndTime();
+            System.DateTime recoverEndTime = TourGameModel.getInstance().getRecoverEndTime();
             DateTime serverTime = ConfigHelper.GetServerTime(DateTime.Now);
-            ConfigHelper.leftTime = (float)(r - serverTime).TotalSeconds;
+            ConfigHelper.leftTime = (float)(recoverEndTime - serverTime).TotalSeconds;
 
         }
     }
@@ -554,15 +554,15 @@ public class PlayerInfoView : BaseScript
         _lastClickButton.Selected(true);
         //锦标赛的时候判断进入还是继续上次的
 
-        string path2 = ConfigHelper._xmlPath + "/UserTourConfig.json";
-        if (File.Exists(path2))
+        string path = ConfigHelper._xmlPath + "/UserTourConfig.json";
+        if (File.Exists(path))
         {
-            path2 = "file:///" + ConfigHelper._xmlPath + "/UserTourConfig.json";
-            StartCoroutine(ReadFile(path2));
+            path = "file:///" + ConfigHelper._xmlPath + "/UserTourConfig.json";
+            StartCoroutine(ReadFile(path));
         }
         else
         {
-            path2 = ConfigHelper.TxtSavePath + "/UserTourConfig.json";
+            path = ConfigHelper.TxtSavePath + "/UserTourConfig.json";
             StartCoroutine(ReadFile(Application.streamingAssetsPath + "/UserTourConfig.json"));
         }
     }
@@ -577,8 +577,8 @@ public class PlayerInfoView : BaseScript
         if (string.IsNullOrEmpty(www.error))
         {
             string FileVectorinfo = www.text;
-            GetTourInfoResponseList aa = LitJson.JsonMapper.ToObject<GetTourInfoResponseList>(FileVectorinfo);
-            onSetData(aa);
+            GetTourInfoResponseList tourInfo = LitJson.JsonMapper.ToObject<GetTourInfoResponseList>(FileVectorinfo);
+            onSetData(tourInfo);
         }
 
     }
@@ -689,22 +689,22 @@ public class PlayerInfoView : BaseScript
             UserTourEntity.getInstance().UpdateTime = info.UserInfo.UpdateTime;
             UserTourEntity.getInstance().UserId = info.UserInfo.UserId + "";
 
-            UserTourEntityInfo infoinfo = new UserTourEntityInfo();
-            infoinfo.BuyNumber = info.UserInfo.BuyNumber;
-            infoinfo.ChallengeNumber = info.UserInfo.ChallengeNumber;
-            infoinfo.CourseInfo = info.UserInfo.CourseInfo;
-            infoinfo.LastDeductTime = info.UserInfo.LastDeductTime;
-            infoinfo.Levels = info.UserInfo.Levels;
-            infoinfo.MarkId = info.UserInfo.MarkId;
-            infoinfo.UpdateTime = info.UserInfo.UpdateTime;
-            rangeLsit.UserInfo = infoinfo;
+            UserTourEntityInfo userInfo = new UserTourEntityInfo();
+            userInfo.BuyNumber = info.UserInfo.BuyNumber;
+            userInfo.ChallengeNumber = info.UserInfo.ChallengeNumber;
+            userInfo.CourseInfo = info.UserInfo.CourseInfo;
+            userInfo.LastDeductTime = info.UserInfo.LastDeductTime;
+            userInfo.Levels = info.UserInfo.Levels;
+            userInfo.MarkId = info.UserInfo.MarkId;
+            userInfo.UpdateTime = info.UserInfo.UpdateTime;
+            rangeLsit.UserInfo = userInfo;
             if (UserTourEntity.getInstance().Levels != 0 && UserTourEntity.getInstance().MarkId != 0)
             {
                 RequestParameter parameter = new RequestParameter();
                 parameter.Add("l", TourGameModel.getInstance().getIndexLevel());
                 parameter.Add("&m", TourGameModel.getInstance().getIndexMarkId() + 1);
-                string Url1 = RequestHelper.BuildRequestUrl("Match", "i", parameter);
-                RequestCookie<GetTrophyUserResponse>(Url1, GetTourManagerCallback, false, true);
+                string Url = RequestHelper.BuildRequestUrl("Match", "i", parameter);
+                RequestCookie<GetTrophyUserResponse>(Url, GetTourManagerCallback, false, true);
             }
             else
             {
@@ -924,14 +924,14 @@ public class PlayerInfoView : BaseScript
         playerCoin.text = "" + PlayerInfoModel.getInstance().getMyCoin();
         string filepathExp = ConfigHelper.TxtSavePath + "/PlayerExpConfig.json";
         StartCoroutine(ReadFileExp(filepathExp));
-        PlayerInfoConfig _list = new PlayerInfoConfig();
-        _list.LocalCoin = PlayerInfoModel.getInstance().getMyCoin();
-        _list.LocalLevel = PlayerInfoModel.getInstance().getMyLevel();
-        _list.LocalSumExp = PlayerInfoModel.getInstance().getSumExp();
-        _list.LocalHaveExp = PlayerInfoModel.getInstance().getHaveExp();
-        _list.LocalStrengLeft = TourGameModel.getInstance().getSurplusChallengeStrengLetf();
-        string str = LitJson.JsonMapper.ToJson(_list);
-        print(_list.LocalStrengLeft + "   金币" + str + " 体力 " + TourGameModel.getInstance().getSurplusChallengeStrengLetf());
+        PlayerInfoConfig playerinfo = new PlayerInfoConfig();
+        playerinfo.LocalCoin = PlayerInfoModel.getInstance().getMyCoin();
+        playerinfo.LocalLevel = PlayerInfoModel.getInstance().getMyLevel();
+        playerinfo.LocalSumExp = PlayerInfoModel.getInstance().getSumExp();
+        playerinfo.LocalHaveExp = PlayerInfoModel.getInstance().getHaveExp();
+        playerinfo.LocalStrengLeft = TourGameModel.getInstance().getSurplusChallengeStrengLetf();
+        string str = LitJson.JsonMapper.ToJson(playerinfo);
+        print(playerinfo.LocalStrengLeft + "   金币" + str + " 体力 " + TourGameModel.getInstance().getSurplusChallengeStrengLetf());
         ConfigHelper.CreatFile(ConfigHelper._xmlPath, "PlayerInfoConfig.json", str);
         XMLRAndW.getInstance().UpdateVersionPlayerInfoXml("1");
         LoginHandlerModel.getInstance().setPlayerInfoId("1");
@@ -993,16 +993,16 @@ public class PlayerInfoView : BaseScript
                     int minite = (int)ConfigHelper.leftTime / 60;
                     int second = (int)ConfigHelper.leftTime - (int)(ConfigHelper.leftTime / 60) * 60;
 
-                    int result = minite < 10 ? 0 + minite : minite;
-                    int result1 = second < 10 ? 0 + second : second;
+                    int minutes = minite < 10 ? 0 + minite : minite;
+                    int seconds = second < 10 ? 0 + second : second;
 
-                    if (result1 < 10)
+                    if (seconds < 10)
                     {
-                        leftTimeLabel.text = result + ":0" + result1;
+                        leftTimeLabel.text = minutes + ":0" + seconds;
                     }
                     else
                     {
-                        leftTimeLabel.text = result + ":" + result1;
+                        leftTimeLabel.text = minutes + ":" + seconds;
                     }
                     ConfigHelper.leftstaticTime = ConfigHelper.leftTime;
                     string time = ConfigHelper.leftTime + "";
@@ -1035,10 +1035,10 @@ public class PlayerInfoView : BaseScript
         if (BasketBallModel.getInstance().getUserBallInfoList() != null)
         {
             List<UserBallInfo> ballInfo = BasketBallModel.getInstance().getUserBallInfoList();
-            foreach (UserBallInfo aa in ballInfo)
+            foreach (UserBallInfo ball in ballInfo)
             {
                 m_IndexBall++;
-                if (aa.Status == 1)
+                if (ball.Status == 1)
                 {
                     break;
                 }
@@ -1118,21 +1118,21 @@ public class PlayerInfoView : BaseScript
     }
     public void onOpenEffect()
     {
-        if (ob1 && ob2 && ob3)
+        if (firstParticleOb && secondParticleOb && planeOb)
         {
-            ob1.SetActive(true);
-            ob2.SetActive(true);
-            ob3.SetActive(true);
+            firstParticleOb.SetActive(true);
+            secondParticleOb.SetActive(true);
+            planeOb.SetActive(true);
         }
     }
     public void OnCloseEffect()
     {
 
-        if (ob1 && ob2 && ob3)
+        if (firstParticleOb && secondParticleOb && planeOb)
         {
-            ob1.SetActive(false);
-            ob2.SetActive(false);
-            ob3.SetActive(false);
+            firstParticleOb.SetActive(false);
+            secondParticleOb.SetActive(false);
+            planeOb.SetActive(false);
         }
     }
     public void SetPlayerName()
@@ -1195,15 +1195,15 @@ public class PlayerInfoView : BaseScript
         if (string.IsNullOrEmpty(www.error))
         {
             string FileVectorinfo = www.text;
-            PlayerInfoConfig _listExp = LitJson.JsonMapper.ToObject<PlayerInfoConfig>(FileVectorinfo);
+            PlayerInfoConfig playerinfo = LitJson.JsonMapper.ToObject<PlayerInfoConfig>(FileVectorinfo);
 
             RequestParameter parameter = new RequestParameter();
             parameter.Add("l", PlayerInfoModel.getInstance().getMyLevel());
             parameter.Add("&c", PlayerInfoModel.getInstance().getMyCoin());
             parameter.Add("&he", PlayerInfoModel.getInstance().getHaveExp());
 
-            string Sing = "l=" + PlayerInfoModel.getInstance().getMyLevel() + "&c=" + PlayerInfoModel.getInstance().getMyCoin() + "&he=" + PlayerInfoModel.getInstance().getHaveExp();
-            parameter.Add("&sign", PlayerInfoView.Md5(Sing));
+            string sign = "l=" + PlayerInfoModel.getInstance().getMyLevel() + "&c=" + PlayerInfoModel.getInstance().getMyCoin() + "&he=" + PlayerInfoModel.getInstance().getHaveExp();
+            parameter.Add("&sign", PlayerInfoView.Md5(sign));
             string Url = RequestHelper.BuildRequestUrl("User", "ua", parameter);
             RequestCookie<RTBase>(Url, GetPlayerInfoNet, false, true);
         }
