@@ -157,8 +157,7 @@ public class PlayerInfoView : BaseScript
         if (string.IsNullOrEmpty(www.error))
         {
             string FileVectorinfo = www.text;
-            PlayerInfoConfig _listExp = LitJson.JsonMapper.ToObject<PlayerInfoConfig>(FileVectorinfo);
-            PlayerInfoConfiginfo = _listExp;
+            PlayerInfoConfiginfo = LitJson.JsonMapper.ToObject<PlayerInfoConfig>(FileVectorinfo);
             PlayerInfoModel.getInstance().setMyCoin(PlayerInfoConfiginfo.LocalCoin);
             PlayerInfoModel.getInstance().setMyLevel(PlayerInfoConfiginfo.LocalLevel);
             PlayerInfoModel.getInstance().setSumExp(PlayerInfoConfiginfo.LocalSumExp);
@@ -349,7 +348,6 @@ public class PlayerInfoView : BaseScript
             FileVectorList = www.text;
 
             LocalBallListRange = LitJson.JsonMapper.ToObject<BallListRange>(FileVectorList);
-            BallListRange rangeList = LocalBallListRange;
 
 
 
@@ -1005,7 +1003,6 @@ public class PlayerInfoView : BaseScript
                         leftTimeLabel.text = minutes + ":" + seconds;
                     }
                     ConfigHelper.leftstaticTime = ConfigHelper.leftTime;
-                    string time = ConfigHelper.leftTime + "";
                 }
             }
             else
@@ -1237,12 +1234,10 @@ public class PlayerInfoView : BaseScript
     }
     public static string Md5(string str)
     {
-        string cl = str;
-
         string pwd = "";
         MD5 md5 = MD5.Create(); //实例化一个md5对像
         // 加密后是一个字节类型的数组，这里要注意编码UTF8/Unicode等的选择　
-        byte[] s = md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(cl));
+        byte[] s = md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(str));
         for (int i = 0; i < s.Length; i++)
         {
             // 将得到的字符串使用十六进制类型格式。格式后的字符是小写的字母，如果使用大写（X）则格式后的字符是大写字符 
