@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using Games.UnityBall.Entity;
 using Entity;
 using Entity.Response;
+using Entity.Enums;
 using System.Text;
 using System.Security.Cryptography;
 public class PlayerInfoView : BaseScript
@@ -911,7 +912,7 @@ public class PlayerInfoView : BaseScript
             rankWidget.SetActive(false);
             competitionWidget.SetActive(true);
         }
-        else if (manager.Code == 5)
+        else if (manager.Code == (int)MessageCode.MSGE_NO_NAME)
         {
             playerNameSect.SetActive(true);
             onShowNameCliack();
