@@ -114,7 +114,7 @@ public static class ConfigHelper
     /// </summary>
     public static DateTime GetTime(long tick)
     {
-        return BaseTime.AddMilliseconds((double)tick);
+        return BaseTime.AddMilliseconds(tick);
     }
 
     /// <returns>等待时间（秒）</returns>
