@@ -273,7 +273,7 @@ public static class ConfigHelper
 
     public static string GetTimeStamp()
     {
-        TimeSpan ts = DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0);
+        TimeSpan ts = DateTime.UtcNow - BaseTime;
         return Convert.ToInt64(ts.TotalSeconds).ToString();
     }
 
@@ -282,7 +282,7 @@ public static class ConfigHelper
     /// </summary>
     public static long GetTimeIntStamp()
     {
-        TimeSpan ts = DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0);
+        TimeSpan ts = DateTime.UtcNow - BaseTime;
         return Convert.ToInt64(ts.TotalSeconds);
     }
 }
