@@ -1,8 +1,8 @@
 using UnityEngine;
 
 public class ShowMessage : BaseScript {
-    private const string OkText1 = "确定";
-    private const string CancelText1 = "取消";
+    private const string OkText = "确定";
+    private const string CancelText = "取消";
 
     public UILabel lblMessage;
     public GameObject btnOk;
@@ -102,8 +102,8 @@ public class ShowMessage : BaseScript {
     }
 
     private void SetButtonText() {
-        lblOk.text = OkText1;
-        lblCancel.text = CancelText1;
+        lblOk.text = OkText;
+        lblCancel.text = CancelText;
     }
 
     private void SetButton(bool hasOk, bool hasCancel) {
