@@ -1272,7 +1272,7 @@ public class MainGame : BaseScript
             if (info.IsReceiveTenCoin)
             {
                 PlayerInfoModel.getInstance().setPresentType(10);
-                PlayerInfoModel.getInstance().setPresentType1(true);
+                PlayerInfoModel.getInstance().setIsShowRedDot(true);
                 ActivityModel.getInstance().setActivityIsResult(true);
             }
             endTimePvp = 100000000000;

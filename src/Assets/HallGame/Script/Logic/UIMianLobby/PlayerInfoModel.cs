@@ -69,7 +69,7 @@ public class PlayerInfoModel //玩家信息保存
 
     private static int m_IndexName = 0;//记录玩家自己的名字进入队伍的位置
     private static int indexPresent = 0;//大厅领取礼包类型
-    private static bool indexPresent1 = false;//红点是否需要显示
+    private static bool isShowRedDot = false;//红点是否需要显示
     private static bool isSterious = false;
     private static bool isNewPresent = false;
     
@@ -477,14 +477,14 @@ public class PlayerInfoModel //玩家信息保存
         indexPresent = value;
     }
 
-    public bool getPresentType1()
+    public bool getIsShowRedDot()
     {
-        return indexPresent1;
+        return isShowRedDot;
     }
 
-    public void setPresentType1(bool value)
+    public void setIsShowRedDot(bool value)
     {
-        indexPresent1 = value;
+        isShowRedDot = value;
     }
 
     public bool getIsMysteriousPresent()
