@@ -788,8 +788,8 @@ public class PlayerInfoView : BaseScript
         }
         parameter.Add("s", "1");
         parameter.Add("&e", "100");
-        string Url1 = RequestHelper.BuildRequestUrl("Match", "d", parameter);
-        RequestCookie<LadderRankResponse>(Url1, GetRank, false, true);
+        string rankUrl = RequestHelper.BuildRequestUrl("Match", "d", parameter);
+        RequestCookie<LadderRankResponse>(rankUrl, GetRank, false, true);
     }
     private void onSetActiveFlase()
     {
