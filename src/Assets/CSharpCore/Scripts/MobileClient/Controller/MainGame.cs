@@ -81,7 +81,7 @@ public class MainGame : BaseScript
     bool resetCamera = false;
     float cameraPosX;
 
-    Vector3 posxxxx;
+    Vector3 myBallVelocity;
 
 
     public UILabel timeDown;
@@ -96,7 +96,7 @@ public class MainGame : BaseScript
 
     public GameObject tagerLabel;
 
-    private float leftTime1;
+    private float startLeftTime;
 
     private float accuracy=0;
 
@@ -209,7 +209,7 @@ public class MainGame : BaseScript
 
         leftTime = PlayerInfoModel.getInstance().getMatchEndTime()- tickBad;
 
-        leftTime1 = tickBad;
+        startLeftTime = tickBad;
 
         endTime = tickBad;
 
@@ -393,13 +393,13 @@ public class MainGame : BaseScript
     }
     public void OnShowTime1()
     {
-        leftTime1 -= 0.02f;
+        startLeftTime -= 0.02f;
 
-        int fen = (int)leftTime1 / 60;
-        int miao = (int)leftTime1 - ((int)leftTime1 / 60 * 60);
+        int fen = (int)startLeftTime / 60;
+        int miao = (int)startLeftTime - ((int)startLeftTime / 60 * 60);
 
-        int haomiao = (int)(leftTime1 * 100) - ((int)(leftTime1 * 100) / 100 * 100);
-        if ((leftTime1) >= 1f || System.DateTime.Now.AddSeconds(ConfigHelper.TimeTickBad) >= PlayerInfoModel.getInstance().getMatchStartTime())
+        int haomiao = (int)(startLeftTime * 100) - ((int)(startLeftTime * 100) / 100 * 100);
+        if ((startLeftTime) >= 1f || System.DateTime.Now.AddSeconds(ConfigHelper.TimeTickBad) >= PlayerInfoModel.getInstance().getMatchStartTime())
         {
             timeDown.text = "0" + miao;
             timeDown.color = Color.red;
@@ -428,7 +428,7 @@ public class MainGame : BaseScript
         if (!bIsTouch)
         {
         }
-        else if ((leftTime1) > 0)
+        else if ((startLeftTime) > 0)
         {
             OnShowTime1();
         }
@@ -452,7 +452,7 @@ public class MainGame : BaseScript
         if (!bIsTouch)
         {
         }
-        else if ((leftTime1) > 0)
+        else if ((startLeftTime) > 0)
         {
             Input.ResetInputAxes();
             Time.timeScale = 0;
@@ -521,7 +521,7 @@ public class MainGame : BaseScript
                 else
                 {
                     timeClose = false;
-                    if (leftTime1 <= 0)
+                    if (startLeftTime <= 0)
                     {
                         MobileInput();      //手机键入
                         onCameraFollow();   //摄像机跟随
@@ -1855,7 +1855,7 @@ public class MainGame : BaseScript
             resetCamera = false;
             ballCam = false;
         }
-        if (Input.GetButtonDown("Fire1") && clone && isOnClick && leftTime1 <= 0)
+        if (Input.GetButtonDown("Fire1") && clone && isOnClick && startLeftTime <= 0)
         {
             isMyBallRunning = true;
             isOnClick = false;
@@ -1999,7 +1999,7 @@ public class MainGame : BaseScript
         Vector3 initalMyVelocity = findInitialVelocity(clone.transform.position, forcePoint);
         Rigidbody rigidMyClone = clone.GetComponent<Rigidbody>();
         rigidMyClone.velocity = initalMyVelocity;
-        posxxxx = initalMyVelocity;
+        myBallVelocity = initalMyVelocity;
         rigidMyClone.constraints = RigidbodyConstraints.None;
         rigidMyClone.isKinematic = false;
         rigidMyClone.WakeUp();
@@ -2373,7 +2373,7 @@ public class MainGame : BaseScript
 
     void MobileInput()
     {
-        if (leftTime1 < 0)
+        if (startLeftTime < 0)
         {
             if (Input.touchCount > 0)
             {
@@ -2388,17 +2388,17 @@ public class MainGame : BaseScript
 
                     if (Input.touches[0].phase == TouchPhase.Ended && Input.touches[0].phase != TouchPhase.Canceled)
                     {
-                        Vector2 posadasd = Input.touches[0].position;
+                        Vector2 endPos = Input.touches[0].position;
                         if (indexlabelOKBall == 0)
                         {
                             m_screenpos = new Vector2(486.5f, 141.7f);
-                            posadasd = new Vector2(482.5f, 303.4f);
+                            endPos = new Vector2(482.5f, 303.4f);
                         }
-                        screenMovex = m_screenpos.x - posadasd.x;
-                        screenMovey = m_screenpos.y - posadasd.y;
+                        screenMovex = m_screenpos.x - endPos.x;
+                        screenMovey = m_screenpos.y - endPos.y;
 
-                        if (posadasd.y - m_screenpos.y <= 50) return;
-                        if (isOnClick && leftTime1 <= 0)
+                        if (endPos.y - m_screenpos.y <= 50) return;
+                        if (isOnClick && startLeftTime <= 0)
                         {
                             isMyBallRunning = true;
                             indexlabelOKBall = 1;
@@ -2477,7 +2477,7 @@ public class MainGame : BaseScript
 
     public void onPuseClick()
     {
-        if (leftTime1 > 0)
+        if (startLeftTime > 0)
         {
             return;
         }
