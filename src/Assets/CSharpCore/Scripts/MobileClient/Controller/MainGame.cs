@@ -559,8 +559,7 @@ public class MainGame : BaseScript
                             RequestParameter parameters = new RequestParameter();
                             parameters.Add("l", TourGameModel.getInstance().getIndexLevel());
                             parameters.Add("&m", TourGameModel.getInstance().getIndexMarkId()+1);
-                            string ss = System.Uri.EscapeUriString(PlayerInfoModel.getInstance().getAwayName());
-                            parameters.Add("&rn", ss);
+                            parameters.Add("&rn", System.Uri.EscapeUriString(PlayerInfoModel.getInstance().getAwayName()));
                             if (PlayerInfoModel.getInstance().getPlayerScore() > PlayerInfoModel.getInstance().getRivalScore())
                             {
                                 int win = 1;
