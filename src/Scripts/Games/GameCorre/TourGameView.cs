@@ -27,14 +27,14 @@ public class TourGameView : BaseScript
     public GameObject newPresentOb, newPresentOb2;
     public UIScrollBar barsp;
     private string FileVector;
-    private GetTourInfoResponse aaGetTourInfoResponse;
+    private GetTourInfoResponse LocalUserTour;
     private int BuyNumber;
     public UILabel IndexLabel;
     public GameObject ob1, ob2, ob3, ob4, ob5;
     private static Dictionary<string, int> countryMusicIds;
     private static Dictionary<string, int> countryLadderIds;
 
-    private System.Collections.IEnumerator ReadFile1(string path)
+    private System.Collections.IEnumerator ReadUserTourFile(string path)
     {
 
         if (path == null)
@@ -47,8 +47,8 @@ public class TourGameView : BaseScript
         if (string.IsNullOrEmpty(www.error))
         {
             FileVector = www.text;
-            aaGetTourInfoResponse = LitJson.JsonMapper.ToObject<GetTourInfoResponse>(FileVector);
-            BuyNumber = aaGetTourInfoResponse.UserInfo.BuyNumber;
+            LocalUserTour = LitJson.JsonMapper.ToObject<GetTourInfoResponse>(FileVector);
+            BuyNumber = LocalUserTour.UserInfo.BuyNumber;
         }
     }
 
@@ -60,12 +60,12 @@ public class TourGameView : BaseScript
         {
 
             path = "file:///" + ConfigHelper._xmlPath + "/UserTourConfig.json";
-            StartCoroutine(ReadFile1(path));
+            StartCoroutine(ReadUserTourFile(path));
         }
         else
         {
             path = ConfigHelper.TxtSavePath + "/UserTourConfig.json";
-            StartCoroutine(ReadFile1(path));
+            StartCoroutine(ReadUserTourFile(path));
         }
 
         UnityEngine.MonoBehaviour.print("tour Awake");
@@ -1513,15 +1513,15 @@ public class TourGameView : BaseScript
             CourseInfo.CourseList = userCousrList;
             BuyNumber++;
             System.DateTime currentDateTime = System.DateTime.Now;
-            UserTourEntityInfo txr = new UserTourEntityInfo();
-            txr.BuyNumber = BuyNumber;
-            txr.ChallengeNumber = TourGameModel.getInstance().getSurplusChallengeStrengLetf();
-            txr.CourseInfo = string.Empty;
-            txr.LastDeductTime = currentDateTime.ToLocalTime();
-            txr.Levels = TourGameModel.getInstance().getIndexLevel();
-            txr.MarkId = TourGameModel.getInstance().getIndexMarkId();
-            txr.UpdateTime = currentDateTime.ToLocalTime();
-            CourseInfo.UserInfo = txr;
+            UserTourEntityInfo userInfo = new UserTourEntityInfo();
+            userInfo.BuyNumber = BuyNumber;
+            userInfo.ChallengeNumber = TourGameModel.getInstance().getSurplusChallengeStrengLetf();
+            userInfo.CourseInfo = string.Empty;
+            userInfo.LastDeductTime = currentDateTime.ToLocalTime();
+            userInfo.Levels = TourGameModel.getInstance().getIndexLevel();
+            userInfo.MarkId = TourGameModel.getInstance().getIndexMarkId();
+            userInfo.UpdateTime = currentDateTime.ToLocalTime();
+            CourseInfo.UserInfo = userInfo;
             string result = LitJson.JsonMapper.ToJson(CourseInfo);
             TourGameModel.getInstance().setUserTourcourseEntityInfoList(userCousrList);
             OnShowGameInfo();
@@ -1609,31 +1609,31 @@ public class TourGameView : BaseScript
     void Update()
     {
         string sss = scrollView.transform.position.x + string.Empty;
-        int ssssss = 0;
+        int continent = 0;
         if (scrollView.transform.position.x > -0.15)
         {
-            ssssss = 1;
+            continent = 1;
         }
         else if (scrollView.transform.position.x < -0.15 && scrollView.transform.position.x > -2.3)
         {
-            ssssss = 2;
+            continent = 2;
         }
         else if (scrollView.transform.position.x < -2.3 &&
             scrollView.transform.position.x > -4.5)
         {
-            ssssss = 3;
+            continent = 3;
         }
         else if (scrollView.transform.position.x < -4.5 &&
             scrollView.transform.position.x > -6.3)
         {
-            ssssss = 4;
+            continent = 4;
         }
         else if (scrollView.transform.position.x < -6.3 &&
             scrollView.transform.position.x > -9f)
         {
-            ssssss = 5;
+            continent = 5;
         }
-        switch (ssssss)
+        switch (continent)
         {
             case 1:
                 IndexLabel.text = "亚洲";
