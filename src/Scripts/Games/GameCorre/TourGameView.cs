@@ -93,8 +93,7 @@ public class TourGameView : BaseScript
         if (string.IsNullOrEmpty(www.error))
         {
             FileVector = www.text;
-            GetAllTourConfigResponse aa = LitJson.JsonMapper.ToObject<GetAllTourConfigResponse>(FileVector);
-            OnShowGameData(aa);
+            OnShowGameData(LitJson.JsonMapper.ToObject<GetAllTourConfigResponse>(FileVector));
         }
     }
     private void OnShowGameData(GetAllTourConfigResponse info)
