@@ -45,7 +45,7 @@ public class TourDetialView : BaseScript
 
     private string FileVector = string.Empty;
 
-    private string FileVector1 = string.Empty;
+    private string FileVectorName = string.Empty;
 
     public GameObject NumberOneReward;
 
@@ -72,7 +72,7 @@ public class TourDetialView : BaseScript
         }
         
         string str1 = ConfigHelper.TxtSavePath + "/TourNameConfig.json";
-        StartCoroutine(ReadFile1(str1));
+        StartCoroutine(ReadTourNameFile(str1));
     }
 
     IEnumerator ReadFile(string path)
@@ -91,7 +91,7 @@ public class TourDetialView : BaseScript
         }
     }
 
-    IEnumerator ReadFile1(string path)
+    IEnumerator ReadTourNameFile(string path)
     {
         if (path == null)
         {
@@ -101,9 +101,9 @@ public class TourDetialView : BaseScript
         yield return www;
         if (string.IsNullOrEmpty(www.error))
         {
-            FileVector1 = www.text;
+            FileVectorName = www.text;
 
-            _list = JsonMapper.ToObject<List<TourGameNameEntity>>(FileVector1);
+            _list = JsonMapper.ToObject<List<TourGameNameEntity>>(FileVectorName);
 
         }
     }
@@ -235,7 +235,7 @@ public class TourDetialView : BaseScript
     {
         if (isOnlyOne)
         {
-            if (LocalUserTour != null && FileVector1 != string.Empty)
+            if (LocalUserTour != null && FileVectorName != string.Empty)
             {
                 ShowTourMissionInfo();
                 isOnlyOne = false;
@@ -993,9 +993,9 @@ public class TourDetialView : BaseScript
 
 		
         TourGameModel.getInstance().setIsOpenOvertime(true);
-        List<UserTourcourseEntity> _list01 = TourGameModel.getInstance().getUserTourcourseEntityInfoList();
-        print(_list01[TourGameModel.getInstance().getIsOver()].MarkSchedule + "    GetLocalPlayerInfo ");
-        if (_list01[TourGameModel.getInstance().getIsOver()].MarkSchedule == 3)
+        List<UserTourcourseEntity> courseList = TourGameModel.getInstance().getUserTourcourseEntityInfoList();
+        print(courseList[TourGameModel.getInstance().getIsOver()].MarkSchedule + "    GetLocalPlayerInfo ");
+        if (courseList[TourGameModel.getInstance().getIsOver()].MarkSchedule == 3)
         {
             TourGameModel.getInstance().setIsLastSessions(true);
         }
@@ -1013,8 +1013,8 @@ public class TourDetialView : BaseScript
         {
 			spBtn1.enabled = false;
  			loading.SetActive(true);
-             print(_list01[TourGameModel.getInstance().getIsOver()].MarkSchedule + "  MarkSchedule  " + TourGameModel.getInstance().getIndexMarkId());
-            if (_list01[TourGameModel.getInstance().getIsOver()].MarkSchedule == 0 || _list01[TourGameModel.getInstance().getIsOver()].MarkSchedule > 3)
+             print(courseList[TourGameModel.getInstance().getIsOver()].MarkSchedule + "  MarkSchedule  " + TourGameModel.getInstance().getIndexMarkId());
+            if (courseList[TourGameModel.getInstance().getIsOver()].MarkSchedule == 0 || courseList[TourGameModel.getInstance().getIsOver()].MarkSchedule > 3)
             {
                 TourGameModel.getInstance().setDownTime(0f);
                 TourGameModel.getInstance().setSurplusChallengeStrengLetf(TourGameModel.getInstance().getSurplusChallengeStrengLetf() - 1);
@@ -1095,10 +1095,10 @@ public class TourDetialView : BaseScript
         PlayerInfoModel.getInstance().setMyCoin(PlayerInfoModel.getInstance().getMyCoin()-100);
         player.SendMessage("OnShowCoin");
         Message.Instance.CloseMessage();
-        List<UserTourcourseEntity> _list01 = TourGameModel.getInstance().getUserTourcourseEntityInfoList();
+        List<UserTourcourseEntity> courseList = TourGameModel.getInstance().getUserTourcourseEntityInfoList();
         List<UserTourcourseEntity> newList = new List<UserTourcourseEntity>();
 
-        for (int i = 0; i < _list01.Count; i++)
+        for (int i = 0; i < courseList.Count; i++)
         {
 
             UserTourcourseEntity newEntity = new UserTourcourseEntity();
@@ -1106,30 +1106,30 @@ public class TourDetialView : BaseScript
             {
 
 
-                if ((TourGameModel.getInstance().getIndexLevel() == _list01[i].Levels) && (_list01[i].MarkId == TourGameModel.getInstance().getIndexMarkId()))
+                if ((TourGameModel.getInstance().getIndexLevel() == courseList[i].Levels) && (courseList[i].MarkId == TourGameModel.getInstance().getIndexMarkId()))
                 {
-                    newEntity.Idx = _list01[i].Idx;
-                    _list01[i].IsPass = false;
-                    _list01[i].IsLock = true;
-                    _list01[i].MarkSchedule = 0;
-                    newEntity.IsLock = _list01[i].IsLock;
-                    newEntity.IsPass = _list01[i].IsPass;
-                    newEntity.Levels = _list01[i].Levels;
-                    newEntity.MarkId = _list01[i].MarkId;
-                    newEntity.MarkSchedule = _list01[i].MarkSchedule;
-                    newEntity.ResetNumber = _list01[i].ResetNumber;
-                    newEntity.UpdateTime = _list01[i].UpdateTime;
+                    newEntity.Idx = courseList[i].Idx;
+                    courseList[i].IsPass = false;
+                    courseList[i].IsLock = true;
+                    courseList[i].MarkSchedule = 0;
+                    newEntity.IsLock = courseList[i].IsLock;
+                    newEntity.IsPass = courseList[i].IsPass;
+                    newEntity.Levels = courseList[i].Levels;
+                    newEntity.MarkId = courseList[i].MarkId;
+                    newEntity.MarkSchedule = courseList[i].MarkSchedule;
+                    newEntity.ResetNumber = courseList[i].ResetNumber;
+                    newEntity.UpdateTime = courseList[i].UpdateTime;
                 }
                 else
                 {
-                    newEntity.Idx = _list01[i].Idx;
-                    newEntity.IsLock = _list01[i].IsLock;
-                    newEntity.IsPass = _list01[i].IsPass;
-                    newEntity.Levels = _list01[i].Levels;
-                    newEntity.MarkId = _list01[i].MarkId;
-                    newEntity.MarkSchedule = _list01[i].MarkSchedule;
-                    newEntity.ResetNumber = _list01[i].ResetNumber;
-                    newEntity.UpdateTime = _list01[i].UpdateTime;
+                    newEntity.Idx = courseList[i].Idx;
+                    newEntity.IsLock = courseList[i].IsLock;
+                    newEntity.IsPass = courseList[i].IsPass;
+                    newEntity.Levels = courseList[i].Levels;
+                    newEntity.MarkId = courseList[i].MarkId;
+                    newEntity.MarkSchedule = courseList[i].MarkSchedule;
+                    newEntity.ResetNumber = courseList[i].ResetNumber;
+                    newEntity.UpdateTime = courseList[i].UpdateTime;
                 }
                 newList.Add(newEntity);
             }
@@ -1137,30 +1137,30 @@ public class TourDetialView : BaseScript
             {
 
 
-                if ((TourGameModel.getInstance().getIndexLevel() == _list01[i].Levels) && (_list01[i].MarkId == TourGameModel.getInstance().getIndexMarkId() + 1))
+                if ((TourGameModel.getInstance().getIndexLevel() == courseList[i].Levels) && (courseList[i].MarkId == TourGameModel.getInstance().getIndexMarkId() + 1))
                 {
-                    newEntity.Idx = _list01[i].Idx;
-                    _list01[i].IsPass = false;
-                    _list01[i].IsLock = true;
-                    _list01[i].MarkSchedule = 0;
-                    newEntity.IsLock = _list01[i].IsLock;
-                    newEntity.IsPass = _list01[i].IsPass;
-                    newEntity.Levels = _list01[i].Levels;
-                    newEntity.MarkId = _list01[i].MarkId;
-                    newEntity.MarkSchedule = _list01[i].MarkSchedule;
-                    newEntity.ResetNumber = _list01[i].ResetNumber;
-                    newEntity.UpdateTime = _list01[i].UpdateTime;
+                    newEntity.Idx = courseList[i].Idx;
+                    courseList[i].IsPass = false;
+                    courseList[i].IsLock = true;
+                    courseList[i].MarkSchedule = 0;
+                    newEntity.IsLock = courseList[i].IsLock;
+                    newEntity.IsPass = courseList[i].IsPass;
+                    newEntity.Levels = courseList[i].Levels;
+                    newEntity.MarkId = courseList[i].MarkId;
+                    newEntity.MarkSchedule = courseList[i].MarkSchedule;
+                    newEntity.ResetNumber = courseList[i].ResetNumber;
+                    newEntity.UpdateTime = courseList[i].UpdateTime;
                 }
                 else
                 {
-                    newEntity.Idx = _list01[i].Idx;
-                    newEntity.IsLock = _list01[i].IsLock;
-                    newEntity.IsPass = _list01[i].IsPass;
-                    newEntity.Levels = _list01[i].Levels;
-                    newEntity.MarkId = _list01[i].MarkId;
-                    newEntity.MarkSchedule = _list01[i].MarkSchedule;
-                    newEntity.ResetNumber = _list01[i].ResetNumber;
-                    newEntity.UpdateTime = _list01[i].UpdateTime;
+                    newEntity.Idx = courseList[i].Idx;
+                    newEntity.IsLock = courseList[i].IsLock;
+                    newEntity.IsPass = courseList[i].IsPass;
+                    newEntity.Levels = courseList[i].Levels;
+                    newEntity.MarkId = courseList[i].MarkId;
+                    newEntity.MarkSchedule = courseList[i].MarkSchedule;
+                    newEntity.ResetNumber = courseList[i].ResetNumber;
+                    newEntity.UpdateTime = courseList[i].UpdateTime;
                 }
                 newList.Add(newEntity);
             }
@@ -1549,8 +1549,8 @@ public class TourDetialView : BaseScript
         TourGameModel.getInstance().setIndexMarkId(TourGameModel.getInstance().getIndexMarkId() + 1);
         TourGameModel.getInstance().setIsOver(TourGameModel.getInstance().getIsOver() + 1);
         tiplabel.text = ConfigMarkEntityInfoList[TourGameModel.getInstance().getIsOver()].MarkName;
-        List<UserTourcourseEntity> _list01 = TourGameModel.getInstance().getUserTourcourseEntityInfoList();
-        if (_list01[TourGameModel.getInstance().getIsOver()].IsPass || _list01[TourGameModel.getInstance().getIsOver()].MarkSchedule >= 3)
+        List<UserTourcourseEntity> courseList = TourGameModel.getInstance().getUserTourcourseEntityInfoList();
+        if (courseList[TourGameModel.getInstance().getIsOver()].IsPass || courseList[TourGameModel.getInstance().getIsOver()].MarkSchedule >= 3)
         {
             Btn2.SetActive(true);
         }
@@ -1560,7 +1560,7 @@ public class TourDetialView : BaseScript
         }
 
         List<UserTourcourseEntity> newList = new List<UserTourcourseEntity>();
-        for (int i = 0; i < _list01.Count; i++)
+        for (int i = 0; i < courseList.Count; i++)
         {
 
             UserTourcourseEntity newEntity = new UserTourcourseEntity();
@@ -1568,57 +1568,57 @@ public class TourDetialView : BaseScript
             {
 
 
-                if ((TourGameModel.getInstance().getIndexLevel() == _list01[i].Levels) && (_list01[i].MarkId == TourGameModel.getInstance().getIndexMarkId()))
+                if ((TourGameModel.getInstance().getIndexLevel() == courseList[i].Levels) && (courseList[i].MarkId == TourGameModel.getInstance().getIndexMarkId()))
                 {
-                    newEntity.Idx = _list01[i].Idx;
-                    _list01[i].IsLock = true;
-                    _list01[i].MarkSchedule = 0;
-                    newEntity.IsLock = _list01[i].IsLock;
-                    newEntity.IsPass = _list01[i].IsPass;
-                    newEntity.Levels = _list01[i].Levels;
-                    newEntity.MarkId = _list01[i].MarkId;
-                    newEntity.MarkSchedule = _list01[i].MarkSchedule;
-                    newEntity.ResetNumber = _list01[i].ResetNumber;
-                    newEntity.UpdateTime = _list01[i].UpdateTime;
+                    newEntity.Idx = courseList[i].Idx;
+                    courseList[i].IsLock = true;
+                    courseList[i].MarkSchedule = 0;
+                    newEntity.IsLock = courseList[i].IsLock;
+                    newEntity.IsPass = courseList[i].IsPass;
+                    newEntity.Levels = courseList[i].Levels;
+                    newEntity.MarkId = courseList[i].MarkId;
+                    newEntity.MarkSchedule = courseList[i].MarkSchedule;
+                    newEntity.ResetNumber = courseList[i].ResetNumber;
+                    newEntity.UpdateTime = courseList[i].UpdateTime;
                 }
                 else
                 {
-                    newEntity.Idx = _list01[i].Idx;
-                    newEntity.IsLock = _list01[i].IsLock;
-                    newEntity.IsPass = _list01[i].IsPass;
-                    newEntity.Levels = _list01[i].Levels;
-                    newEntity.MarkId = _list01[i].MarkId;
-                    newEntity.MarkSchedule = _list01[i].MarkSchedule;
-                    newEntity.ResetNumber = _list01[i].ResetNumber;
-                    newEntity.UpdateTime = _list01[i].UpdateTime;
+                    newEntity.Idx = courseList[i].Idx;
+                    newEntity.IsLock = courseList[i].IsLock;
+                    newEntity.IsPass = courseList[i].IsPass;
+                    newEntity.Levels = courseList[i].Levels;
+                    newEntity.MarkId = courseList[i].MarkId;
+                    newEntity.MarkSchedule = courseList[i].MarkSchedule;
+                    newEntity.ResetNumber = courseList[i].ResetNumber;
+                    newEntity.UpdateTime = courseList[i].UpdateTime;
                 }
                 newList.Add(newEntity);
             }
             else
             {
-                if ((TourGameModel.getInstance().getIndexLevel() == _list01[i].Levels) && (_list01[i].MarkId == TourGameModel.getInstance().getIndexMarkId() + 1))
+                if ((TourGameModel.getInstance().getIndexLevel() == courseList[i].Levels) && (courseList[i].MarkId == TourGameModel.getInstance().getIndexMarkId() + 1))
                 {
-                    newEntity.Idx = _list01[i].Idx;
-                    _list01[i].IsLock = true;
-                    _list01[i].MarkSchedule = _list01[i].MarkSchedule;
-                    newEntity.IsLock = _list01[i].IsLock;
-                    newEntity.IsPass = _list01[i].IsPass;
-                    newEntity.Levels = _list01[i].Levels;
-                    newEntity.MarkId = _list01[i].MarkId;
-                    newEntity.MarkSchedule = _list01[i].MarkSchedule;
-                    newEntity.ResetNumber = _list01[i].ResetNumber;
-                    newEntity.UpdateTime = _list01[i].UpdateTime;
+                    newEntity.Idx = courseList[i].Idx;
+                    courseList[i].IsLock = true;
+                    courseList[i].MarkSchedule = courseList[i].MarkSchedule;
+                    newEntity.IsLock = courseList[i].IsLock;
+                    newEntity.IsPass = courseList[i].IsPass;
+                    newEntity.Levels = courseList[i].Levels;
+                    newEntity.MarkId = courseList[i].MarkId;
+                    newEntity.MarkSchedule = courseList[i].MarkSchedule;
+                    newEntity.ResetNumber = courseList[i].ResetNumber;
+                    newEntity.UpdateTime = courseList[i].UpdateTime;
                 }
                 else
                 {
-                    newEntity.Idx = _list01[i].Idx;
-                    newEntity.IsLock = _list01[i].IsLock;
-                    newEntity.IsPass = _list01[i].IsPass;
-                    newEntity.Levels = _list01[i].Levels;
-                    newEntity.MarkId = _list01[i].MarkId;
-                    newEntity.MarkSchedule = _list01[i].MarkSchedule;
-                    newEntity.ResetNumber = _list01[i].ResetNumber;
-                    newEntity.UpdateTime = _list01[i].UpdateTime;
+                    newEntity.Idx = courseList[i].Idx;
+                    newEntity.IsLock = courseList[i].IsLock;
+                    newEntity.IsPass = courseList[i].IsPass;
+                    newEntity.Levels = courseList[i].Levels;
+                    newEntity.MarkId = courseList[i].MarkId;
+                    newEntity.MarkSchedule = courseList[i].MarkSchedule;
+                    newEntity.ResetNumber = courseList[i].ResetNumber;
+                    newEntity.UpdateTime = courseList[i].UpdateTime;
                 }
                 newList.Add(newEntity);
             }
