@@ -71,8 +71,7 @@ public class TourDetialView : BaseScript
             StartCoroutine(ReadFile(str));
         }
         
-        string str1 = ConfigHelper.TxtSavePath + "/TourNameConfig.json";
-        StartCoroutine(ReadTourNameFile(str1));
+        StartCoroutine(ReadTourNameFile(ConfigHelper.TxtSavePath + "/TourNameConfig.json"));
     }
 
     IEnumerator ReadFile(string path)
@@ -973,8 +972,7 @@ public class TourDetialView : BaseScript
 
         if (LocalUserTour.CourseList[TourGameModel.getInstance().getIsOver()].MarkSchedule == 3)
         {
-            var callback = "本关卡已经通关了，如需继续请重置关卡";
-            Message.Instance.ShowMessage(Ui, callback);
+            Message.Instance.ShowMessage(Ui, "本关卡已经通关了，如需继续请重置关卡");
         }
         else
         {
@@ -1006,8 +1004,7 @@ public class TourDetialView : BaseScript
         TourGameModel.getInstance().setGameType(1);        
         if (TourGameModel.getInstance().getSurplusChallengeStrengLetf() <= 0)
         {
-            var callback = "是否补满体力进行比赛？";
-            Message.Instance.ShowMessage(Ui, callback, EnumMessageButtons.OKCancel, GoToBuyStamina);
+            Message.Instance.ShowMessage(Ui, "是否补满体力进行比赛？", EnumMessageButtons.OKCancel, GoToBuyStamina);
         }
         else
         {
@@ -1068,8 +1065,7 @@ public class TourDetialView : BaseScript
     {
         if (LocalUserTour.CourseList[TourGameModel.getInstance().getIsOver()].MarkSchedule == 3)
         {
-            var callback = "是否进行关卡重置";
-            Message.Instance.ShowMessage(Ui, callback, EnumMessageButtons.OKCancel, () =>
+            Message.Instance.ShowMessage(Ui, "是否进行关卡重置", EnumMessageButtons.OKCancel, () =>
             {
                 if (PlayerInfoModel.getInstance().getMyCoin() < 100)
                 {
@@ -1086,8 +1082,7 @@ public class TourDetialView : BaseScript
         }
         else
         {
-            var callback01 = "本关卡无需重置，直接进行比赛";
-            Message.Instance.ShowMessage(Ui, callback01);
+            Message.Instance.ShowMessage(Ui, "本关卡无需重置，直接进行比赛");
         }
     }
     void GetLocalAgainManagerCallback()
