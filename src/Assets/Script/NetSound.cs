@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using Games.UnityBall.Entity;
+using Entity.Enum;
 public class NetSound :BaseScript
 {
 	public  AudioClip audioNet;
@@ -157,7 +158,7 @@ public class NetSound :BaseScript
 	}
 
 	private void GetManagerCallback(RTBase manager)
-	{   if(manager.Code == 0)   {
+	{   if(manager.Code == (int)RTCode.SUCCESS)   {
         	
         }
 	}

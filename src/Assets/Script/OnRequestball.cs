@@ -1,5 +1,6 @@
 using UnityEngine;
 using Games.UnityBall.Entity;
+using Entity.Enum;
 
 public class OnRequestball :BaseScript
 {
@@ -68,7 +69,7 @@ public class OnRequestball :BaseScript
 
 
 	private void GetManagerCallback (RTBase manager)
-{   if(manager.Code == 0)   {
+{   if(manager.Code == (int)RTCode.SUCCESS)   {
         	
         }
 	}

@@ -7,6 +7,7 @@ using System.Collections;
 using System.Collections.Generic;
 using LitJson;
 using Entity.Response;
+using Entity.Enum;
 using Random = UnityEngine.Random;
 
 public class TourDetialView : BaseScript
@@ -1042,7 +1043,7 @@ public class TourDetialView : BaseScript
     }
     void GetPlayerInfo(TourGetMarkIsChallengeResponse info)
     {
-        if (info.Code == 0)
+        if (info.Code == (int)RTCode.SUCCESS)
         {
             TourGameModel.getInstance().setIsOpenOvertime(info.IsOpenOvertime);
             TourGameModel.getInstance().setIsLastSessions(info.IsLastSession);
@@ -1198,7 +1199,7 @@ public class TourDetialView : BaseScript
 
     void GetAgainManagerCallback(ResetTourResponse info)
     {
-        if (info.Code == 0)
+        if (info.Code == (int)RTCode.SUCCESS)
         {
             PlayerInfoModel.getInstance().setMyCoin(info.Coin);
             player.SendMessage("OnShowCoin");

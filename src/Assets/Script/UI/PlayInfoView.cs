@@ -9,6 +9,7 @@ using Entity.Response;
 using Entity.Enums;
 using System.Text;
 using System.Security.Cryptography;
+using Entity.Enum;
 public class PlayerInfoView : BaseScript
 {
     private static PlayerInfoView _instance = null;
@@ -81,7 +82,7 @@ public class PlayerInfoView : BaseScript
     private void GetExp(GetAllExpConfigResponse info)
     {
 
-        if (info.Code == 0)
+        if (info.Code == (int)RTCode.SUCCESS)
         {
 
             List<ConfigUserupgradeEntity> LocalList = new List<ConfigUserupgradeEntity>();
@@ -473,7 +474,7 @@ public class PlayerInfoView : BaseScript
     }
     private void GetLeftTime(TourGetChallengeNumberResponse info)
     {
-        if (info.Code == 0)
+        if (info.Code == (int)RTCode.SUCCESS)
         {
             TourGameModel.getInstance().setRecoverEndTime(info.RecoverEndTime);
 
@@ -629,7 +630,7 @@ public class PlayerInfoView : BaseScript
     }
     private void GetTourManagerCallback(GetTrophyUserResponse manager)
     {
-        if (manager.Code == 0)
+        if (manager.Code == (int)RTCode.SUCCESS)
         {
             ChampionshipModel.getInstance().setChampionshipStatu(manager.Status);
             ChampionshipModel.CourseList = manager.MyCourse;
@@ -645,7 +646,7 @@ public class PlayerInfoView : BaseScript
     private void getTourInfoList(GetTourInfoResponse info)
     {
 
-        if (info.Code == 0)
+        if (info.Code == (int)RTCode.SUCCESS)
         {
 
             GetTourInfoResponseList rangeLsit = new GetTourInfoResponseList();
@@ -804,7 +805,7 @@ public class PlayerInfoView : BaseScript
     }
     private void GetRank(LadderRankResponse list)
     {
-        if (list.Code == 0)
+        if (list.Code == (int)RTCode.SUCCESS)
         {
             PlayerInfoModel.getInstance().setCurrentIndexRank(1);
             onSetActiveFlase();
@@ -835,7 +836,7 @@ public class PlayerInfoView : BaseScript
     }
     private void GetBasketBallInfo(GetUserBallInfoResponse info)
     {
-        if (info.Code == 0)
+        if (info.Code == (int)RTCode.SUCCESS)
         {
             List<UserBallInfo> userBallInfoList = new List<UserBallInfo>();
             if (info.List == null)
@@ -882,7 +883,7 @@ public class PlayerInfoView : BaseScript
     }
     private void GetManagerCallback(GetTrophyUserResponse manager)
     {
-        if (manager.Code == 0)
+        if (manager.Code == (int)RTCode.SUCCESS)
         {
             ChampionshipModel.getInstance().setChampionshipStatu(manager.Status);
             ChampionshipModel.CourseList = manager.MyCourse;
@@ -1064,7 +1065,7 @@ public class PlayerInfoView : BaseScript
     }
     private void GetLeftCoin(TourAddChallengeNumberResponse info)
     {
-        if (info.Code == 0)
+        if (info.Code == (int)RTCode.SUCCESS)
         {
         }
     }
@@ -1160,7 +1161,7 @@ public class PlayerInfoView : BaseScript
     }
     private void GetManagerCallback(RTBase info)
     {
-        if (info.Code == 0)
+        if (info.Code == (int)RTCode.SUCCESS)
         {
             SetPlayerName();
             playerNameSect.SetActive(false);

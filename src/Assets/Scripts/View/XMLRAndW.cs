@@ -7,6 +7,7 @@ using Entity.Response;
 using UnityEngine;
 using Game.Utils;
 using Ps;
+using Entity.Enum;
 
 
 public class XMLRAndW : BaseScript
@@ -45,7 +46,7 @@ public class XMLRAndW : BaseScript
 
     void GetVersions(XmlVersionsResponse response)
     {
-        if (response.Code == 0)
+        if (response.Code == (int)RTCode.SUCCESS)
         {
             List<XmlVersions> list = response.List;
             XMlVersionsConfigList.Instance.NeedDownloadList = new Dictionary<string, XmlVersions>();

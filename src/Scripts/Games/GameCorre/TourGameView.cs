@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using Entity.Enum;
 
 public class TourGameView : BaseScript
 {
@@ -122,7 +123,7 @@ public class TourGameView : BaseScript
     }
     private void getTourList(GetAllTourConfigResponse info)
     {
-        if (info.Code == 0)
+        if (info.Code == (int)RTCode.SUCCESS)
         {
             List<ConfigMarkEntity> configList = new List<ConfigMarkEntity>();
             for (int i = 0; i < info.List.Count; i++)
@@ -1536,7 +1537,7 @@ public class TourGameView : BaseScript
 
     private void GetManagerCallback(GetTrophyUserResponse manager)
     {
-        if (manager.Code == 0)
+        if (manager.Code == (int)RTCode.SUCCESS)
         {
             ChampionshipModel.getInstance().setChampionshipStatu(manager.Status);
             if (manager.MyCourse != null)
@@ -1580,7 +1581,7 @@ public class TourGameView : BaseScript
     //进入游戏请求金币
     private void GetLeftCoin(TourLockResponse info)
     {
-        if (info.Code == 0)
+        if (info.Code == (int)RTCode.SUCCESS)
         {
             PlayerInfoModel.getInstance().setMyCoin(info.Coin);
             player.SendMessage("OnShowCoin");

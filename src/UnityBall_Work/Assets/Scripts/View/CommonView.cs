@@ -1,6 +1,7 @@
 using UnityEngine;
 using Games.UnityBall.Entity;
 using Entity.Response;
+using Entity.Enum;
 
 public class CommonView : BaseScript {
 	public UIInput exchangeLabel;
@@ -41,7 +42,7 @@ public class CommonView : BaseScript {
 		exchangeLabel.value=string.Empty;
 	}
 	void GetExchangeReward(ExChangeResponse info){
-		if (info.Code == 0) {
+		if (info.Code == (int)RTCode.SUCCESS) {
 			this.gameObject.SetActive(false);
 			string content = "兑换成功,获得" + info.Gold + "金币";
 			Message.Instance.ShowMessage (Ui, content, null, null);
@@ -57,7 +58,7 @@ public class CommonView : BaseScript {
 		this.RequestCookie<GetUserInfoResponse>(RequestHelper. BuildRequestUrl("User", "u", wc),GetExchangeName);
 	}
 	void GetExchangeName(GetUserInfoResponse info){
-		if (info.Code == 0) {
+		if (info.Code == (int)RTCode.SUCCESS) {
 			this.ShowMessage("绑定成功");
 			PlayerInfoModel.getInstance().setPlayerName(name.value);
 			player.SendMessage("SetPlayerName");

@@ -4,6 +4,7 @@ using Games.UnityBall.Entity;
 using System;
 using Entity.Response;
 using Games.UnityBall.Config;
+using Entity.Enum;
 
 public class CompetitionView : BaseScript {
 	private float m_RequireTimer;
@@ -81,7 +82,7 @@ public class CompetitionView : BaseScript {
 		this.RequestCookie<RTBase>(RequestHelper.BuildRequestUrl("Match","a",wc),GetManagerCallback);
 	}
 	void GetManagerCallback(RTBase manager){
-		if(manager.Code==0){
+		if(manager.Code==(int)RTCode.SUCCESS){
 			m_RequireTimer=1f;	
 		}
 	}
@@ -99,7 +100,7 @@ public class CompetitionView : BaseScript {
 	}
 	void GetPollMessage(PollMessageResponse poll){
 		print (poll.Code);
-		if (poll.Code == 0) {
+		if (poll.Code == (int)RTCode.SUCCESS) {
 			if(poll.MatchList==null||poll.MatchList.Count==0){
 				m_RequireTimer=1f;	
 				return;
@@ -116,7 +117,7 @@ public class CompetitionView : BaseScript {
 		}
 	}
 	void GetMatchInfo(GetMatchInfoResponse entity){
-		if(entity.Code==0){
+		if(entity.Code==(int)RTCode.SUCCESS){
 			PlayerInfoModel.getInstance().setAwayUserId(entity.Entity.AwayUserId);
 			PlayerInfoModel.getInstance().setHomeUserId(entity.Entity.HomeUserId+string.Empty);
 			PlayerInfoModel.getInstance().setMatchEndTime(entity.Entity.EndTime);
@@ -150,7 +151,7 @@ public class CompetitionView : BaseScript {
 		this.RequestCookie<RTBase>(RequestHelper.BuildRequestUrl("Match","b",wc),GetCandleManagerCallback);
 	}
 	void GetCandleManagerCallback(RTBase manager){
-		if(manager.Code==0){
+		if(manager.Code==(int)RTCode.SUCCESS){
 			MonoBehaviour.print("Code:"+manager.Code);
 		}
 	}

@@ -1,6 +1,7 @@
 using UnityEngine;
 using Entity;
 using Entity.Response;
+using Entity.Enum;
 public class LadderRewardView : BaseScript {
 	public GameObject closeButton;
 	public GameObject [] getButtons;
@@ -107,7 +108,7 @@ public class LadderRewardView : BaseScript {
 		this.RequestCookie<RTLadderWeekPrizeReceive>( RequestHelper.BuildRequestUrl("Match","rwp",wc),GetRewardResult );
 	}
 	void GetRewardResult(RTLadderWeekPrizeReceive info){
-		if (info.Code == 0) {
+		if (info.Code == (int)RTCode.SUCCESS) {
 			this.ShowMessage("领取成功");
 			PlayerInfoModel.getInstance().setMyCoin(info.Coin);
 			PlayerInfoModel.getInstance().setHaveExp(info.Exp);

@@ -4,6 +4,7 @@ using System.Collections;
 using System;
 using Games.UnityBall.Entity;
 using Entity.Response;
+using Entity.Enum;
 public class LoginView : BaseScript {
 	static string username ;
 	static string  password;
@@ -67,7 +68,7 @@ public class LoginView : BaseScript {
 		loading .SetActive(true);
 	}
 	private void GetManagerCallback(RTBase info){
-		if (info.Code == 0) {
+		if (info.Code == (int)RTCode.SUCCESS) {
 			RequestParameter wc=new RequestParameter();
 			wc.Add("a",username);
 			wc.Add("&p",password);
@@ -75,14 +76,14 @@ public class LoginView : BaseScript {
 		}
 	}
 	private void  LoginFreeSuccess(RTBase manager){
-		if(manager.Code==0){
+		if(manager.Code==(int)RTCode.SUCCESS){
 			RequestParameter wc = new RequestParameter();
 			wc.Add("account", username);
 			this.RequestCookie<GetUserInfoResponse>(RequestHelper.BuildRequestUrl("User", "c", wc), getUserFreeInfo);
 		}
 	}
 	void getUserFreeInfo(GetUserInfoResponse manager){
-		if(manager.Code==0){
+		if(manager.Code==(int)RTCode.SUCCESS){
 			PlayerInfoModel.getInstance().setPlayerName(manager.UserInfo.Name);
 			PlayerInfoModel.getInstance().setMyCoin(manager.UserInfo.Coin);
 			PlayerInfoModel.getInstance().setMyExperience(manager.UserInfo.Exp);
@@ -121,7 +122,7 @@ public class LoginView : BaseScript {
 			wc.Add ("a", username);
 			wc.Add ("&p", password);
 			this.RequestCookie<GetUserInfoResponse> (RequestHelper.BuildRequestUrl ("User", "b", wc), GetManagerCallback, true);
-		} else if (manager.Code == 0) {
+		} else if (manager.Code == (int)RTCode.SUCCESS) {
 			RequestParameter wc = new RequestParameter ();
 			wc.Add ("account", username);
 			this.RequestCookie<GetUserInfoResponse> (RequestHelper.BuildRequestUrl ("User","c",wc), getUserInfo);
@@ -133,7 +134,7 @@ public class LoginView : BaseScript {
 			wc.Add("a",username);
 			wc.Add("&p",password);
 			this.RequestCookie<RTBase>(RequestHelper. BuildRequestUrl("User", "b", wc), GetManagerCallback,true);
-		}else if(manager.Code==0){
+		}else if(manager.Code==(int)RTCode.SUCCESS){
 			print(manager.UserInfo.Name+"   name ");
 			PlayerInfoModel.getInstance().setPlayerName(manager.UserInfo.Name);
 			PlayerInfoModel.getInstance().setMyCoin(manager.UserInfo.Coin);

@@ -10,6 +10,7 @@ using Entity.Response;
 using System.Linq.Expressions;
 using LitJson;
 using System.IO;
+using Entity.Enum;
 
 public class MainGame : BaseScript
 {
@@ -1264,7 +1265,7 @@ public class MainGame : BaseScript
 
     private void GetTourResultInfo(TourMatchEndResponse info)
     {
-        if (info.Code == 0)
+        if (info.Code == (int)RTCode.SUCCESS)
         {
             TourGameModel.getInstance().setOpenTourView(true);
 
@@ -1427,7 +1428,7 @@ public class MainGame : BaseScript
 
     public void GetMatchInfos(GetMatchInfoResponse response)
     {
-        if (response.Code == 0)
+        if (response.Code == (int)RTCode.SUCCESS)
         {
             if (response.Entity.Status == 4)
             {
@@ -1460,7 +1461,7 @@ public class MainGame : BaseScript
     private void GetMatchResultInfo(GetMatchResultResponse poll)
     {
         print("  /// 比赛结果   -----GetMatchResultInfo");
-        if (poll.Code == 0)
+        if (poll.Code == (int)RTCode.SUCCESS)
         {
             //********添加经验 完成获取礼包
             ActivityModel.getInstance().setActivityIsResult(true);
@@ -1697,7 +1698,7 @@ public class MainGame : BaseScript
     }
     private void GetMatchInfo(PollMatchInfoResponse poll)
     {
-        if (poll.Code == 0)
+        if (poll.Code == (int)RTCode.SUCCESS)
         {
             List<EnemyInfo> list = new List<EnemyInfo>();
             if (poll.MatchList == null) return;
@@ -2006,7 +2007,7 @@ public class MainGame : BaseScript
 
     private void GetManagerCallback(RTBase manager)
     {
-        if (manager.Code == 0)
+        if (manager.Code == (int)RTCode.SUCCESS)
         {
         }
     }
@@ -2436,7 +2437,7 @@ public class MainGame : BaseScript
 
     private void GetDoubelExp(DoubleExpResponse info)
     {
-        if (info.Code == 0)
+        if (info.Code == (int)RTCode.SUCCESS)
         {
             PlayerInfoModel.getInstance().setMyCoin(info.Coin);
             PlayerInfoModel.getInstance().setMyLevel(info.Level);
